@@ -1,0 +1,17 @@
+using System.Runtime.InteropServices;
+
+namespace UserClassLibrary
+{
+    /// <summary>
+    /// number is a separate count and nothing ties it to TagsArray.Length, so keep the two in step.
+    /// A default instance has number zero and a null array.
+    /// </summary>
+    public struct csharpStruct_AsyncWriteTagsArray
+    {
+        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        public int number;
+
+        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        public csharpStruct_AsyncWriteTag[] TagsArray;
+    }
+}
