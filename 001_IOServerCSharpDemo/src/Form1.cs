@@ -236,25 +236,25 @@ namespace IOServerCSharpDemo
         {
             UserClassLibrary.csharpStruct_TagPropertyArray tagPropertyArray = new UserClassLibrary.csharpStruct_TagPropertyArray();
             string regexp = "";
-            IODevice1.csPropertyAcquire.BrowseCollectTags(ref tagPropertyArray, regexp);
+            IODevice1.csPropertyAcquire.BrowseCollectTags(out tagPropertyArray, regexp);
 
 
             UserClassLibrary.csharpStruct_DevicePropertyArray csharpdevicePropertyArray = new UserClassLibrary.csharpStruct_DevicePropertyArray();
             string regexp1 = "";
-            IODevice1.csPropertyAcquire.BrowserDevices(ref csharpdevicePropertyArray, regexp1);
+            IODevice1.csPropertyAcquire.BrowserDevices(out csharpdevicePropertyArray, regexp1);
 
             UserClassLibrary.csharpStruct_ChannelPropertyArray ChannelPropertyArray = new UserClassLibrary.csharpStruct_ChannelPropertyArray();
-            IODevice1.csPropertyAcquire.BrowserChannels(ref ChannelPropertyArray);
+            IODevice1.csPropertyAcquire.BrowserChannels(out ChannelPropertyArray);
 
 
             UserClassLibrary.csharpStruct_IOServerPropertyArray ProjectsPropertyArray = new UserClassLibrary.csharpStruct_IOServerPropertyArray();
-            IODevice1.csPropertyAcquire.BrowserProjects(ref ProjectsPropertyArray);
+            IODevice1.csPropertyAcquire.BrowserProjects(out ProjectsPropertyArray);
 
 
 
             String[] tagsName = { "Tag10", "Tag100000", "Tag101"};
             int[] tagsID = null;
-            IODevice1.csPropertyAcquire.GetTagAccessIDsByNames(tagsName, ref tagsID);
+            IODevice1.csPropertyAcquire.GetTagAccessIDsByNames(tagsName, out tagsID);
         }
 
 
@@ -281,7 +281,7 @@ namespace IOServerCSharpDemo
                 num[i] = Convert.ToInt32(d.Key);
                 i++;
             }
-            IODevice1.csTagsSubscribe.SubscribeTagValuesChange(num, ref tableTagValue);
+            IODevice1.csTagsSubscribe.SubscribeTagValuesChange(num, out tableTagValue);
             
            
 
@@ -308,7 +308,7 @@ namespace IOServerCSharpDemo
                     AddtagsID[i] = Convert.ToInt32(stringTagNameArray[i]);
                 }
 
-                IODevice1.csTagsSubscribe.SubscribeTagValuesChange(AddtagsID, ref tableTagValue);
+                IODevice1.csTagsSubscribe.SubscribeTagValuesChange(AddtagsID, out tableTagValue);
                 // Cleared so timerShowRefresh_Tick rebuilds the rows from the updated subscription
                 // table.
                 TagGridView.Rows.Clear();
@@ -628,7 +628,7 @@ namespace IOServerCSharpDemo
                 }
                 // syncReadTagsValueArray is filled through ref. SyncReadFlag is set only after the
                 // call returns, so the refresh tick redraws the new values.
-                IODevice1.csTagsSyncReadWrite.SyncReadTags(tagsID, ref syncReadTagsValueArray);
+                IODevice1.csTagsSyncReadWrite.SyncReadTags(tagsID, out syncReadTagsValueArray);
                 SyncReadFlag = 1;
             }
             catch
@@ -826,7 +826,7 @@ namespace IOServerCSharpDemo
                 {
                     tagsID[i] = Convert.ToInt32(stringTagNameArray[i]);
                 }
-                IODevice1.csTagsSyncReadWrite.SyncReadTags(tagsID, ref syncReadTagsValueArray);
+                IODevice1.csTagsSyncReadWrite.SyncReadTags(tagsID, out syncReadTagsValueArray);
                 SyncReadFlag = 1;
             }
             catch (Exception E)

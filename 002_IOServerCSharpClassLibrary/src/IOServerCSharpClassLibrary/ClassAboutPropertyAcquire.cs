@@ -45,9 +45,9 @@ namespace IOServerCSharpClassLibrary
             int iLen = this.apiCppCall.KSIOCppCSharpBrowserProjects(TheHandle, Marshal.UnsafeAddrOfPinnedArrayElement(TestList, 0));
             byte[] MyParameters = new byte[iLen];
             // The reply is in the system ANSI code page. Only its first iLen bytes are converted,
-            // to UTF-16, which is what PtrToStringAuto reads on Windows.
+            // to UTF-16, which is what PtrToStringUni reads.
             MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
-            string str2 = Marshal.PtrToStringAuto(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
+            string str2 = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
             // The reply has the form "count|record|record|...|". The first piece is the record
             // count, each record is comma-separated, and the piece after the last '|' is dropped.
             string[] aStr1 = str2.Split('|');
@@ -120,7 +120,7 @@ namespace IOServerCSharpClassLibrary
             int iLen = this.apiCppCall.KSIOCppCSharpBrowserChannels(TheHandle, Marshal.UnsafeAddrOfPinnedArrayElement(TestList, 0), channelName);
             byte[] MyParameters = new byte[iLen];
             MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
-            string str2 = Marshal.PtrToStringAuto(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
+            string str2 = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
             // Same reply layout as the project browse, with 17 fields per channel record.
             string[] aStr1 = str2.Split('|');
             string[] aStr2;
@@ -186,7 +186,7 @@ namespace IOServerCSharpClassLibrary
             int iLen = this.apiCppCall.KSIOCppCSharpBrowserDevices(TheHandle, Marshal.UnsafeAddrOfPinnedArrayElement(TestList, 0), LinkChannelName);
             byte[] MyParameters = new byte[iLen];
             MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
-            string str2 = Marshal.PtrToStringAuto(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
+            string str2 = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
             // Same reply layout as the project browse, with 14 fields per device record.
             string[] aStr1 = str2.Split('|');
             string[] aStr2;
@@ -298,7 +298,7 @@ namespace IOServerCSharpClassLibrary
             int iLen = this.apiCppCall.KSIOCppCSharpBrowseCollectTags(TheHandle, Marshal.UnsafeAddrOfPinnedArrayElement(TestList, 0), DeviceName);
             byte[] MyParameters = new byte[iLen];
             MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
-            string str2 = Marshal.PtrToStringAuto(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
+            string str2 = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
             // Same reply layout as the project browse, with 42 fields per tag record. Fields 16 to
             // 23 are four (type code, value text) pairs, for MaxRawValue, MaxValue, MinRawValue
             // and MinValue, each parsed by the same rules.
@@ -579,7 +579,7 @@ namespace IOServerCSharpClassLibrary
             int iLen = this.apiCppCall.KSIOCppCSharpGetTagAccessIDsByNames(TheHandle, Marshal.UnsafeAddrOfPinnedArrayElement(TestList, 0), tagFullNameString,TagFullName.Length);
             byte[] MyParameters = new byte[iLen];
             MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
-            string str2 = Marshal.PtrToStringAuto(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
+            string str2 = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
             // IDs come back as "id;id;...;", and the piece after the last ';' is dropped. The
             // output array is sized from the reply, not from TagFullName. Its length and order
             // match the input only when the reply has one ID per name.
@@ -643,7 +643,7 @@ namespace IOServerCSharpClassLibrary
                 int iLen = this.apiCppCall.KSIOCppCSharpGetAllTagsNameAndID(TheHandle, Marshal.UnsafeAddrOfPinnedArrayElement(TestList, 0));
                 byte[] MyParameters = new byte[iLen];
                 MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
-                string str2 = Marshal.PtrToStringAuto(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
+                string str2 = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
                 // The reply is a run of "name<id" pieces, each closed by '>'. For example,
                 // "A.B<12>C<7>" gives {"A.B": "12", "C": "7"}. The piece after the final '>' is
                 // dropped, and IDs are stored as strings.

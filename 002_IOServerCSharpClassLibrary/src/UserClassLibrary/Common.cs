@@ -242,6 +242,17 @@ namespace UserClassLibrary
 
     #endregion
 
+    /// <summary>
+    /// 写变量的类型，即csharpStruct_TagValue.DataType
+    /// </summary>
+    public enum csharpEnum_DataType
+    {
+        DataX_IOST_INT4 = 0,
+        DataX_IOST_REAL8 = 1,
+        DataX_IOST_STR = 2,
+        DataX_IOST_BOOL = 3
+    }
+
     #region delegate
     // 回调函数的定义
     public delegate void callbackIOServerStatusDelegate(csharpStruct_IOServerStatus structStatus);

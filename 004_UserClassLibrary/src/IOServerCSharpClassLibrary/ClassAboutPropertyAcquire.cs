@@ -42,7 +42,7 @@ namespace IOServerCSharpClassLibrary
             byte[] tt = new byte[len];
             // Only the first len bytes are used. They are taken as the system ANSI code page
             // (Encoding.Default) and converted to UTF-16 before being read as a string.
-            string strAllGroupInfo = Marshal.PtrToStringAuto(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
+            string strAllGroupInfo = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
 
             // The reply looks like "count|record|record|...|". The first piece is the count, and
             // the loop bound drops the empty piece after the final '|'. Fields inside a record are
@@ -115,7 +115,7 @@ namespace IOServerCSharpClassLibrary
 
             int len = apiCppCall.KSIOCppCSharpBrowserChannels(handle, Marshal.UnsafeAddrOfPinnedArrayElement(bpointAndLength, 0), CallString);
             byte[] tt = new byte[len];
-            string strAllGroupInfo = Marshal.PtrToStringAuto(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
+            string strAllGroupInfo = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
 
             string[] group = strAllGroupInfo.Split('|');
             if (group.Length > 1)
@@ -176,7 +176,7 @@ namespace IOServerCSharpClassLibrary
 
             int len = apiCppCall.KSIOCppCSharpBrowserDevices(handle, Marshal.UnsafeAddrOfPinnedArrayElement(bpointAndLength, 0), LinkChannelName);
             byte[] tt = new byte[len];
-            string strAllGroupInfo = Marshal.PtrToStringAuto(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
+            string strAllGroupInfo = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
 
             string[] group = strAllGroupInfo.Split('|');
             if (group.Length > 1)
@@ -283,7 +283,7 @@ namespace IOServerCSharpClassLibrary
 
             int len = apiCppCall.KSIOCppCSharpBrowseCollectTags(handle, Marshal.UnsafeAddrOfPinnedArrayElement(bpointAndLength, 0), DeviceName);
             byte[] tt = new byte[len];
-            string strAllGroupInfo = Marshal.PtrToStringAuto(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
+            string strAllGroupInfo = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
 
             string[] group = strAllGroupInfo.Split('|');
             if (group.Length > 1)
@@ -554,7 +554,7 @@ namespace IOServerCSharpClassLibrary
 
             int len = apiCppCall.KSIOCppCSharpGetTagAccessIDsByNames(handle, Marshal.UnsafeAddrOfPinnedArrayElement(bpointAndLength, 0), CallString, TagFullName.Length);
             byte[] tt = new byte[len];
-            string strAllGroupInfo = Marshal.PtrToStringAuto(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
+            string strAllGroupInfo = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
 
             // The reply is "id;id;...;". The empty piece after the final ';' is skipped. A
             // non-numeric piece makes Convert.ToInt32 throw, and there is no catch here.
@@ -601,7 +601,7 @@ namespace IOServerCSharpClassLibrary
             byte[] bpointAndLength = new byte[3000000];
             int len = apiCppCall.KSIOCppCSharpGetAllTagsNameAndID(handle, Marshal.UnsafeAddrOfPinnedArrayElement(bpointAndLength, 0));
             byte[] tt = new byte[len];
-            string strGetLinks = Marshal.PtrToStringAuto(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
+            string strGetLinks = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
             // The reply looks like "id<fullname>id<fullname>...". For example
             // "12<Dev1.T1>13<Dev1.T2>" gives {"12":"Dev1.T1","13":"Dev1.T2"}, with string keys. A
             // full name containing '>' would be split into two pieces.

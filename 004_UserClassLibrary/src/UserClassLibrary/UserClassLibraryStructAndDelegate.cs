@@ -30,10 +30,5 @@ namespace UserClassLibrary
     /// Called once per batch, after its last tag has arrived. number equals the array length.
     /// </summary>
     public delegate void callbackUserReadDelegate(Int64 handle, int number, csharpStruct_TagInfo[] csharpTagsValueArray);
-    /// <summary>
-    /// Receives the written tag's ':'-separated fields with the last field removed. The return
-    /// value is not used by WriteCallbackFuc.
-    /// </summary>
-    public delegate int callbackUserWriteDelegate(Int64 handle, String[] csharpTagsValueArray);
 
 }

@@ -7,5 +7,5 @@ namespace UserClassLibrary
     /// Changing this parameter list breaks every handler already bound to it for user-requested
     /// writes.
     /// </summary>
-    public delegate void callbackUserWriteDelegate(Int64 handle, [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)] string[] TagId);
+    public delegate void callbackUserWriteDelegate(Int64 handle, [MarshalAs(UnmanagedType.SafeArray)] string[] TagId);
 }

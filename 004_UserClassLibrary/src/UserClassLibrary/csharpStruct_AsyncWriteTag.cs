@@ -8,10 +8,10 @@ namespace UserClassLibrary
     /// </summary>
     public struct csharpStruct_AsyncWriteTag
     {
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int TagId;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public csharpStruct_TagValue TagValue;
     }
 }

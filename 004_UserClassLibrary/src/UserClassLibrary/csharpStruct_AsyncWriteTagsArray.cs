@@ -8,10 +8,10 @@ namespace UserClassLibrary
     /// </summary>
     public struct csharpStruct_AsyncWriteTagsArray
     {
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int number;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public csharpStruct_AsyncWriteTag[] TagsArray;
     }
 }

@@ -7,10 +7,10 @@ namespace UserClassLibrary
     /// </summary>
     public struct csharpStruct_ConnectStatus
     {
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int connectFlag;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int connectStatus;
     }
 }

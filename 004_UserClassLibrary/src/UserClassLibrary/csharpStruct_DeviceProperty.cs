@@ -7,56 +7,56 @@ namespace UserClassLibrary
     /// </summary>
     public struct csharpStruct_DeviceProperty
     {
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int ChannelID;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public string DeviceAddrString;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public string DeviceDescription;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int DeviceID;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public string DeviceName;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public string DeviceSeries;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int MainDevicePriority;
 
         /// <summary>
         /// Each retry number is read with its matching unit field; change both together or the
         /// meaning shifts.
         /// </summary>
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int MaxRetryTime;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int MaxRetryTimeUnit;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int RedundanceStyle;
 
         /// <summary>
         /// RedunDeviceChannelID and RedunDeviceID form a pair; update them together.
         /// </summary>
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int RedunDeviceChannelID;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int RedunDeviceID;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int RetryInterval;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int RetryIntervalUnit;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public string ChannelName;
     }
 }

@@ -12,22 +12,22 @@ namespace UserClassLibrary
         /// This counter is unsigned 64-bit, so it never goes negative. At one change per
         /// microsecond it would take about 584,000 years to wrap.
         /// </summary>
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public UInt64 statusChangedCount;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public csharpStruct_ConnectStatus stuConnectStatus;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public csharpStruct_WorkedStatus stuWorkedStatus;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public csharpStruct_RunningStatus stuRunningStatus;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public Struct_OperateChange stuOperateChange;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public Struct_DeviceStatus stuDeviceStatus;
     }
 }

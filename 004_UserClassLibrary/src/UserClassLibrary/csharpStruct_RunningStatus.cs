@@ -7,13 +7,13 @@ namespace UserClassLibrary
     /// </summary>
     public struct csharpStruct_RunningStatus
     {
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int runningFlag;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int nodeType;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int runningStatus;
     }
 }

@@ -8,46 +8,46 @@ namespace UserClassLibrary
     /// </summary>
     public struct csharpStruct_ServerProperty
     {
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public string BackUpIP;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int bUseSpecNetCard;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public string ConfigFilePath;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int HeartBeatDetectInterval;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public string IOServerIP;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public string IOServerName;
 
         /// <summary>
         /// IOServerPort is an int; nothing here limits it to a valid port range.
         /// </summary>
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int IOServerPort;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public string LocalSpecNetCardIP;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int MaxAllowErrorsBeforeDisconnect;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int RedunFailoverMode;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public string RedunSpecNetCardIP;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public string RedunStationBackUpIP;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public string RedunStationIP;
     }
 }

@@ -7,19 +7,19 @@ namespace UserClassLibrary
     /// </summary>
     public struct csharpStruct_TagInfo
     {
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int TagID;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int TagFieldID;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public csharpStruct_TagValue TagValue;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 256)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public csharpStruct_TimeStamp TimeStamp;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int QualityStamp;
     }
 }

@@ -7,13 +7,13 @@ namespace UserClassLibrary
     /// </summary>
     public struct csharpStruct_WorkedStatus
     {
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int workFlag;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int nodeType;
 
-        [MarshalAs(UnmanagedType.SafeArray, SizeConst = 8)]
+        [MarshalAs(UnmanagedType.SafeArray)]
         public int workedStatus;
     }
 }
