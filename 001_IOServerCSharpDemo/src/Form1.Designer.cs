@@ -170,6 +170,7 @@ namespace IOServerCSharpDemo
             // 
             // TagGridView
             // 
+            this.TagGridView.AllowUserToAddRows = false;
             this.TagGridView.BackgroundColor = System.Drawing.Color.LightSteelBlue;
             this.TagGridView.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.TagGridView.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
@@ -624,6 +625,7 @@ namespace IOServerCSharpDemo
             // 
             // tagGridView_AsyncRead
             // 
+            this.tagGridView_AsyncRead.AllowUserToAddRows = false;
             this.tagGridView_AsyncRead.BackgroundColor = System.Drawing.Color.LightSteelBlue;
             this.tagGridView_AsyncRead.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.tagGridView_AsyncRead.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
@@ -681,6 +683,7 @@ namespace IOServerCSharpDemo
             // 
             // tagGridView_SyncRead
             // 
+            this.tagGridView_SyncRead.AllowUserToAddRows = false;
             this.tagGridView_SyncRead.BackgroundColor = System.Drawing.Color.LightSteelBlue;
             this.tagGridView_SyncRead.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.tagGridView_SyncRead.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
