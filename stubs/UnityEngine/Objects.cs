@@ -14,6 +14,11 @@ namespace UnityEngine
         public string name { get; set; }
 
         public static implicit operator bool(Object o) { return (object)o != null; }
+
+        public static T[] FindObjectsOfType<T>() where T : Component
+        {
+            return GameObject.All().Select(o => o.GetComponent<T>()).Where(c => c != null).ToArray();
+        }
     }
 
     public class GameObject : Object
@@ -50,13 +55,17 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
+        internal static GameObject[] All()
+        {
+            lock (all)
+                return all.ToArray();
+        }
+
         /// <summary>Finds by name, or by a path such as "Canvas/Status/StatusLog" from a root object.</summary>
         public static GameObject Find(string name)
         {
             string[] parts = name.Split('/');
-            GameObject[] objects;
-            lock (all)
-                objects = all.ToArray();
+            GameObject[] objects = All();
             if (parts.Length == 1)
                 return objects.FirstOrDefault(o => o.name == name);
             Transform found = objects.Where(o => o.transform.parent == null && o.name == parts[0]).Select(o => o.transform).FirstOrDefault();
@@ -65,10 +74,27 @@ namespace UnityEngine
             return found == null ? null : found.gameObject;
         }
 
+        /// <summary>Calls the method of that name, if any, on every component of this object.</summary>
+        public void SendMessage(string methodName)
+        {
+            foreach (Component component in components.ToArray())
+            {
+                var method = component.GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                try
+                {
+                    if (method != null)
+                        method.Invoke(component, null);
+                }
+                catch (System.Reflection.TargetInvocationException e)
+                {
+                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                }
+            }
+        }
+
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
-            lock (all)
-                return all.Where(o => o.tag == tag).ToArray();
+            return All().Where(o => o.tag == tag).ToArray();
         }
     }
 

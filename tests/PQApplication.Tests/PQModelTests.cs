@@ -18,7 +18,7 @@ namespace PQApplication.Tests
     /// </summary>
     public class PQModelTests
     {
-        static readonly string ModelPath = Path.Combine(AppContext.BaseDirectory, "model.gltf");
+        static readonly string ModelPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "model.gltf");
 
         static GameObject Load()
         {
