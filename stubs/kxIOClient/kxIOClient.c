@@ -120,6 +120,14 @@ static void add(Records *r, const char *text)
     r->items[r->count++] = strdup(text);
 }
 
+static void free_records(Records *r)
+{
+    int i;
+    for (i = 0; i < r->count; i++)
+        free(r->items[i]);
+    free(r->items);
+}
+
 static void now(int *seconds, int *ms)
 {
     struct timeval tv;
@@ -461,6 +469,9 @@ int API(KSIOJAVAAPIServerDisconnect, KSIOCharpAPIServerDisconnect)(hnd_t Handle)
         free(s->tags[i].value);
     }
     free(s->tags);
+    free_records(&s->projects);
+    free_records(&s->channels);
+    free_records(&s->devices);
     free(s);
     return 0;
 }
