@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -119,6 +120,22 @@ namespace IOServerCSharpClassLibrary.Tests
 
             Assert.Equal(0, device.csTagsSubscribe.UnsubscribeTagValuesChange(new[] { 102 }));
             Assert.False(values.ContainsKey(102));
+        }
+
+        [Fact]
+        public void RegisteredTagValueDelegateReceivesWrittenValues()
+        {
+            Connect();
+            var received = new List<csharpStruct_TagInfo>();
+            Assert.Equal(0, device.csTagsSubscribe.RegisterUserTagValueDelegate(values => { received.AddRange(values); return 0; }));
+            Hashtable table;
+            Assert.Equal(0, device.csTagsSubscribe.SubscribeTagValuesChange(new[] { 102, 104 }, out table));
+            received.Clear();
+
+            Assert.Equal(0, device.csTagsAsyncReadWrite.AsyncWriteTags(Write(102, 0, 1500, 0, null)));
+            Assert.Single(received);
+            Assert.Equal(102, received[0].TagID);
+            Assert.Equal(1500, received[0].TagValue.iTagValue);
         }
 
         [Fact]

@@ -120,6 +120,10 @@ namespace IOServerCSharpClassLibrary
                     {
                         tableTagValueSubscribe.Add(iTagID, csharpTagValue);
                     }
+                    if (UserTagValueDelegateCallback != null)
+                    {
+                        UserTagValueDelegateCallback(new csharpStruct_TagInfo[] { csharpTagValue });
+                    }
                     return 0;
                 }                
             }

@@ -120,6 +120,10 @@ namespace IOServerCSharpClassLibrary
                     {
                         table.Add(tagID, csharpTagValue);
                     }
+                    if (UserTagValueDelegateCallback != null)
+                    {
+                        UserTagValueDelegateCallback(new UserClassLibrary.csharpStruct_TagInfo[] { csharpTagValue });
+                    }
                 }
             }
             else
