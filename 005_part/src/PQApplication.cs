@@ -64,6 +64,11 @@ public class PQApplication : MonoBehaviour
         {
             m_msgCenter.InvokeMsg();
         }
+        if (m_bDownloaded)
+        {
+            m_bDownloaded = false;
+            LoadByServer();
+        }
 
     }
 

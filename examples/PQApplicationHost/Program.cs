@@ -28,6 +28,7 @@ namespace PQApplicationHost
         static readonly Dictionary<string, string> shown = new Dictionary<string, string>();
         static PQApplication app;
         static PQViewController views;
+        static int elementCount;
 
         static int Main(string[] args)
         {
@@ -158,19 +159,26 @@ namespace PQApplicationHost
             Input.mouseUp[2] = false;
         }
 
-        /// <summary>Prints each status text and image, element pose and colour, and the camera pose that changed.</summary>
+        /// <summary>
+        /// Prints each status text and image, element pose and colour, and the camera pose that changed;
+        /// all of them when the number of elements changes, as it does when a model is loaded.
+        /// </summary>
         static void Report()
         {
             var now = new SortedDictionary<string, string>();
+            PQVariable[] elements = UnityEngine.Object.FindObjectsOfType<PQVariable>();
+            if (elements.Length != elementCount)
+                shown.Clear();
+            elementCount = elements.Length;
             now["title"] = GameObject.Find("Canvas/Title/Text").GetComponent<Text>().text;
             now["status"] = GameObject.Find("Canvas/Status/StatusLog").GetComponent<Text>().text;
             foreach (Transform image in GameObject.Find("Canvas/Status").transform)
                 if (image.GetComponent<Text>() == null)
                     now["image " + image.name] = image.gameObject.activeSelf ? "shown" : "hidden";
-            foreach (PQVariable element in UnityEngine.Object.FindObjectsOfType<PQVariable>())
+            foreach (PQVariable element in elements)
             {
                 MeshRenderer renderer = element.GetComponent<MeshRenderer>();
-                now["element " + element.ElementID + " " + element.name] = "position " + element.transform.localPosition + " rotation " + element.transform.localRotation
+                now["element " + element.ElementID + " " + PathOf(element.transform)] = "position " + element.transform.localPosition + " rotation " + element.transform.localRotation
                     + (renderer == null ? "" : " color " + string.Join(" ", renderer.materials.Select(m => m.color.ToString())));
             }
             Transform camera = Camera.main.transform;
@@ -182,6 +190,12 @@ namespace PQApplicationHost
                     Console.WriteLine(item.Key + ": " + item.Value);
                 shown[item.Key] = item.Value;
             }
+        }
+
+        /// <summary>The object's path from its root, such as "model/Base/Arm".</summary>
+        static string PathOf(Transform obj)
+        {
+            return obj.parent == null ? obj.name : PathOf(obj.parent) + "/" + obj.name;
         }
     }
 }

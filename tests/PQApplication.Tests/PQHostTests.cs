@@ -14,7 +14,8 @@ namespace PQApplication.Tests
 {
     /// <summary>
     /// 005's scripts as the host example runs them (a process of its own, with a command line and
-    /// standard input), with an in-process broker on 127.0.0.1:1883, the port PQApplication uses.
+    /// standard input), with an in-process broker on 127.0.0.3:1883 (PQApplication's port), so that a
+    /// broker the user runs on 127.0.0.1:1883 is neither in the way nor found.
     /// </summary>
     public class PQHostTests : IDisposable
     {
@@ -32,7 +33,8 @@ namespace PQApplication.Tests
         void StartBroker()
         {
             MqttServerOptions options = new MqttServerOptionsBuilder().WithDefaultEndpoint()
-                .WithDefaultEndpointBoundIPAddress(IPAddress.Loopback).WithDefaultEndpointPort(1883).Build();
+                .WithDefaultEndpointBoundIPAddress(IPAddress.Parse("127.0.0.3"))
+                .WithDefaultEndpointBoundIPV6Address(IPAddress.None).WithDefaultEndpointPort(1883).Build();
             broker = new MqttServerFactory().CreateMqttServer(options);
             broker.StartAsync().Wait();
         }
@@ -97,7 +99,7 @@ namespace PQApplication.Tests
 
         Host StartWithModel()
         {
-            Host host = Start(null, "-ConnectIP", "127.0.0.1", "-ConnectTopic", "pq/line1", "-MonitorTitle", "Line 1");
+            Host host = Start(null, "-ConnectIP", "127.0.0.3", "-ConnectTopic", "pq/line1", "-MonitorTitle", "Line 1");
             host.WaitFor("status: 模型加载成功");
             return host;
         }
@@ -111,7 +113,7 @@ namespace PQApplication.Tests
             host.WaitFor("status: 网络通讯创建成功");
             host.WaitFor("image ComuStatusImg: shown");
             host.WaitFor("image LoadStatusImg: shown");
-            host.WaitFor("element 10 Conveyor: position (4.00, 0.00, 0.00)");
+            host.WaitFor("element 10 model/Conveyor: position (4.00, 0.00, 0.00)");
         }
 
         [Fact]
@@ -145,8 +147,8 @@ namespace PQApplication.Tests
             var message = new MqttApplicationMessageBuilder().WithTopic("pq/line1")
                 .WithPayload("{\"positions\":[{\"elemID\":10,\"translation\":[6,0,1],\"rotation\":[0,0,0,1]}],\"colors\":[{\"elemID\":2,\"color\":[0,1,0,1]}]}").Build();
             broker.InjectApplicationMessage(new InjectedMqttApplicationMessage(message)).Wait();
-            host.WaitFor("element 10 Conveyor: position (6.00, 0.00, 1.00)");
-            host.WaitFor("element 2 Arm: position (0.00, 1.50, 0.00) rotation (0.000, 0.707, 0.000, 0.707) color RGBA(0.000, 1.000, 0.000, 1.000)");
+            host.WaitFor("element 10 model/Conveyor: position (6.00, 0.00, 1.00)");
+            host.WaitFor("element 2 model/Base/Arm: position (0.00, 1.50, 0.00) rotation (0.000, 0.707, 0.000, 0.707) color RGBA(0.000, 1.000, 0.000, 1.000)");
         }
 
         [Fact]
@@ -178,7 +180,7 @@ namespace PQApplication.Tests
         }
 
         [Fact]
-        public void LoadAssetsFromServerLogsTheOutcome()
+        public void LoadAssetsFromServerLoadsTheDownloadedModelAndLogsTheOutcome()
         {
             var listener = new HttpListener();
             int port = new Random().Next(20000, 40000);
@@ -187,15 +189,25 @@ namespace PQApplication.Tests
             new Thread(() =>
             {
                 HttpListenerContext context = listener.GetContext();
-                byte[] body = Encoding.UTF8.GetBytes("glTF bytes");
+                byte[] body = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "model.glb"));
                 context.Response.OutputStream.Write(body, 0, body.Length);
                 context.Response.Close();
             }) { IsBackground = true }.Start();
+            StartBroker();
             Host host = StartWithModel();
-            host.Send("load http://127.0.0.1:" + port + "/Scene.glb");
-            host.WaitFor("[Log] in func LoadAssetsFromServer else:");
+            int start = host.Count;
+            host.Send("load http://127.0.0.1:" + port + "/model.glb");
+            host.WaitFor("[Log] in func LoadAssetsFromServer else:", start);
+            host.WaitFor("element 10 GLTF/Conveyor: position (4.00, 0.00, 0.00)", start);
+            host.WaitFor("element 3 GLTF/Base/Arm/Gripper:", start);
+            host.WaitFor("status: 模型加载成功", start);
+            // Messages now go to the downloaded model.
+            var message = new MqttApplicationMessageBuilder().WithTopic("pq/line1")
+                .WithPayload("{\"positions\":[{\"elemID\":10,\"translation\":[6,0,1],\"rotation\":[0,0,0,1]}]}").Build();
+            broker.InjectApplicationMessage(new InjectedMqttApplicationMessage(message)).Wait();
+            host.WaitFor("element 10 GLTF/Conveyor: position (6.00, 0.00, 1.00)", start);
             listener.Stop();
-            host.Send("load http://127.0.0.1:" + port + "/Scene.glb");
+            host.Send("load http://127.0.0.1:" + port + "/model.glb");
             host.WaitFor("[Log] Download Error:");
         }
     }
