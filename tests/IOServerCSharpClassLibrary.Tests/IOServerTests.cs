@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using UserClassLibrary;
 using Xunit;
 
@@ -70,6 +71,29 @@ namespace IOServerCSharpClassLibrary.Tests
         }
 
         [Fact]
+        public void ConnectAnsweredAfterTheWaitLeavesNoSession()
+        {
+            // Forwards the native client's connection (the first one is the reachability probe) to
+            // the server only after the 3.2 s wait of IOServerConnect.
+            var proxy = new TcpListener(IPAddress.Loopback, 0);
+            proxy.Start();
+            new Thread(() =>
+            {
+                proxy.AcceptTcpClient().Close();
+                TcpClient client = proxy.AcceptTcpClient();
+                Thread.Sleep(4000);
+                TcpClient upstream = new TcpClient("127.0.0.1", server.Port);
+                upstream.GetStream().CopyToAsync(client.GetStream());
+                client.GetStream().CopyToAsync(upstream.GetStream());
+            }) { IsBackground = true }.Start();
+
+            Assert.Equal(0, device.csIOServerConnect.IOServerConnect("127.0.0.1", ((IPEndPoint)proxy.LocalEndpoint).Port, "test", status => { }));
+            Thread.Sleep(1500);
+            Assert.Equal(-2, device.csIOServerConnect.IOServerIsConnect());
+            proxy.Stop();
+        }
+
+        [Fact]
         public void ServerGoneIsSeenAndToldToTheStatusCallback()
         {
             int connectStatus = -1;
@@ -120,6 +144,8 @@ namespace IOServerCSharpClassLibrary.Tests
 
             Assert.Equal(0, device.csTagsSubscribe.UnsubscribeTagValuesChange(new[] { 102 }));
             Assert.False(values.ContainsKey(102));
+            Assert.Equal(0, device.csTagsAsyncReadWrite.AsyncWriteTags(Write(104, 1, 0, 30.25, null)));
+            Assert.Equal(30.25, ((csharpStruct_TagInfo)values[104]).TagValue.dTagValue);
         }
 
         [Fact]
@@ -155,6 +181,22 @@ namespace IOServerCSharpClassLibrary.Tests
             Assert.Equal(new[] { "104" }, written);
             device.csTagsAsyncReadWrite.AsyncReadTags(new[] { 104 });
             Assert.Equal(30.25, read[0].TagValue.dTagValue);
+
+            // A culture with a decimal comma, and a second device that is not connected, change
+            // nothing for this device.
+            var other = new ClassClientIODevice();
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(0, device.csTagsAsyncReadWrite.AsyncWriteTags(Write(104, 1, 0, 7.5, null)));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(0, device.csTagsAsyncReadWrite.AsyncReadTags(new[] { 104 }));
+            Assert.Equal(7.5, read[0].TagValue.dTagValue);
         }
 
         [Fact]
@@ -239,6 +281,33 @@ namespace IOServerCSharpClassLibrary.Tests
             int[] ids;
             Assert.Equal(0, device.csPropertyAcquire.GetTagAccessIDsByNames(new[] { "Channel1.Device1.Speed", "Tag10" }, out ids));
             Assert.Equal(new[] { 102, -1 }, ids);
+        }
+
+        [Fact]
+        public void DecimalLimitsKeepTheirSignAndDigits()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllLines(file, File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "project.txt"))
+                .Where(l => !l.StartsWith("tag") || l.Contains("Pressure"))
+                .Select(l => l.Replace("10,10.0,10,10.0,10,-1.0,10,-1.0", "10,10.1234567,10,-10.1234567,10,-1.25,10,-0.5")));
+            var limits = new IOServerStandIn.Server(file);
+            limits.Start(0);
+            try
+            {
+                Assert.True(device.csIOServerConnect.IOServerConnect("127.0.0.1", limits.Port, "test", status => { }) > 0);
+                csharpStruct_TagPropertyArray tags;
+                Assert.Equal(0, device.csPropertyAcquire.BrowseCollectTags(out tags, ""));
+                Assert.Equal(10.1234567, tags.tagProperty[0].MaxRawValue.dTagValue, 9);
+                Assert.Equal(-10.1234567, tags.tagProperty[0].MaxValue.dTagValue, 9);
+                Assert.Equal(-1.25, tags.tagProperty[0].MinRawValue.dTagValue);
+                Assert.Equal(-0.5, tags.tagProperty[0].MinValue.dTagValue);
+            }
+            finally
+            {
+                device.csIOServerConnect.IOServerDisconnect();
+                limits.Stop();
+                File.Delete(file);
+            }
         }
 
         [Fact]

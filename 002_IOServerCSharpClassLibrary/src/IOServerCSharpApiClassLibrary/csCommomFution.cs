@@ -25,12 +25,12 @@ namespace IOServerCSharpApiClassLibrary
                 csharpTagValue.TimeStamp.millseconds = TagValue.TagValueArray.TimeStamp.millseconds;
                 csharpTagValue.TimeStamp.seconds = TagValue.TagValueArray.TimeStamp.seconds;
                 // seconds count from 1970-01-01; ToLocalTime treats this Unspecified date as UTC.
-                // The text uses the current culture's format with the raw millisecond count
-                // appended.
+                // The text uses the current culture's format with the milliseconds appended as three
+                // digits.
                 DateTime timeStampStart = new System.DateTime(1970, 1, 1);
                 timeStampStart = timeStampStart.AddSeconds(csharpTagValue.TimeStamp.seconds);
                 timeStampStart = timeStampStart.ToLocalTime();
-                csharpTagValue.TimeStamp.dateTime = timeStampStart.ToString() + "." + TagValue.TagValueArray.TimeStamp.millseconds.ToString();
+                csharpTagValue.TimeStamp.dateTime = timeStampStart.ToString() + "." + TagValue.TagValueArray.TimeStamp.millseconds.ToString("D3");
                 // Types 0 to 8 become DataType 0 with dTagValue mirroring the integer; type 8 also
                 // keeps its text and becomes DataType 3.
                 if (dataType > -1 && dataType < 9)//int
@@ -59,7 +59,11 @@ namespace IOServerCSharpApiClassLibrary
                         fuhao = 1;
                         TagValue.TagValueArray.TagValue.strTagValue = TagValue.TagValueArray.TagValue.strTagValue.Replace("-", "");
                     }
-                    // Text without "." leaves the value fields at the new struct's defaults.
+                    // A whole number comes without "."; it is read as the same number with ".0".
+                    if (TagValue.TagValueArray.TagValue.strTagValue.IndexOf(".") < 0)
+                    {
+                        TagValue.TagValueArray.TagValue.strTagValue += ".0";
+                    }
                     if (TagValue.TagValueArray.TagValue.strTagValue.IndexOf(".") > -1)//带小数点
                     {
                         string[] float_i_n = TagValue.TagValueArray.TagValue.strTagValue.Split('.');//小数点前如果多于20位数
@@ -105,6 +109,7 @@ namespace IOServerCSharpApiClassLibrary
                                 if (fuhao == 1)
                                 {
                                     csharpTagValue.TagValue.dTagValue = -1 * csharpTagValue.TagValue.dTagValue;
+                                    csharpTagValue.TagValue.iTagValue = -1 * csharpTagValue.TagValue.iTagValue;
                                     csharpTagValue.TagValue.strTagValue = "-" + csharpTagValue.TagValue.strTagValue;
                                 }
                             }
@@ -139,7 +144,7 @@ namespace IOServerCSharpApiClassLibrary
                 DateTime timeStampStart = new System.DateTime(1970, 1, 1);
                 timeStampStart = timeStampStart.AddSeconds(csharpTagValue.TimeStamp.seconds);
                 timeStampStart = timeStampStart.ToLocalTime();
-                csharpTagValue.TimeStamp.dateTime = timeStampStart.ToString() + "." + TagValue.TagValueArray.TimeStamp.millseconds.ToString();
+                csharpTagValue.TimeStamp.dateTime = timeStampStart.ToString() + "." + TagValue.TagValueArray.TimeStamp.millseconds.ToString("D3");
 
                 csharpTagValue.TagValue.DataType = 2;
                 csharpTagValue.TagValue.iTagValue = 0;

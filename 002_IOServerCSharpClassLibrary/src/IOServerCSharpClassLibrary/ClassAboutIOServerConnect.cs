@@ -125,11 +125,12 @@ namespace IOServerCSharpClassLibrary
             if (m_connectHandle > 0)
             {
                 apiJavaCall.KSIOJavaCSharpServerDisconnect(m_connectHandle);
+                m_connectHandle = 0;
             }
 
-            // The API call runs on its own thread so this method can stop waiting. The thread is
-            // not joined: if the API answers after the wait, m_connectHandle is still set then,
-            // even though 0 was already returned.
+            // The API call runs on its own thread so this method can stop waiting. When the wait
+            // ends without a confirmed link, the thread is joined and a session it opened late is
+            // released, so no handle is left set after 0 is returned.
             Thread IOServerConnectThreadEx = new Thread(funThreadIOServerConnectEx);
             IOServerConnectThreadEx.Start();
 
@@ -161,6 +162,12 @@ namespace IOServerCSharpClassLibrary
             }
             else
             {
+                IOServerConnectThreadEx.Join();
+                if (m_connectHandle > 0)
+                {
+                    apiJavaCall.KSIOJavaCSharpServerDisconnect(m_connectHandle);
+                    m_connectHandle = 0;
+                }
                 return 0;
             }
         }
@@ -211,6 +218,7 @@ namespace IOServerCSharpClassLibrary
             if (m_connectHandle > 0)
             {
                 apiJavaCall.KSIOJavaCSharpServerDisconnect(m_connectHandle);
+                m_connectHandle = 0;
             }
 
             Thread IOServerConnectThread = new Thread(funThreadIOServerConnect);
@@ -239,6 +247,12 @@ namespace IOServerCSharpClassLibrary
             }
             else
             {
+                IOServerConnectThread.Join();
+                if (m_connectHandle > 0)
+                {
+                    apiJavaCall.KSIOJavaCSharpServerDisconnect(m_connectHandle);
+                    m_connectHandle = 0;
+                }
                 return 0;
             }
         }
@@ -251,8 +265,8 @@ namespace IOServerCSharpClassLibrary
         //断开连接
         public int IOServerDisconnect()
         {
-            // Disconnects only when the server reports connected and working. Otherwise it returns
-            // -1 and keeps the handle.
+            // Releases the session whether the link is up, dropped or not working; returns -1 only
+            // when no handle is left to release.
             int nRet = -1;
             int connectHandle = m_connectHandle;
 
@@ -263,7 +277,7 @@ namespace IOServerCSharpClassLibrary
 
             nRet = IOServerIsConnect();
 
-            if (0 == nRet)
+            if (-2 != nRet)
             {
                 int nDisRet = apiJavaCall.KSIOJavaCSharpServerDisconnect(connectHandle);
                 m_connectHandle = 0;
@@ -381,6 +395,7 @@ namespace IOServerCSharpClassLibrary
                 pdIOServerStatus(structIOServerStatus);
             }
 
+            structIOServerStatus.stuConnectStatus.connectFlag = 0;
             return 0;
         }
 
@@ -396,6 +411,7 @@ namespace IOServerCSharpClassLibrary
                 pdIOServerStatus(structIOServerStatus);
             }
 
+            structIOServerStatus.stuWorkedStatus.workFlag = 0;
             return 0;
         }
 
@@ -411,6 +427,7 @@ namespace IOServerCSharpClassLibrary
                 pdIOServerStatus(structIOServerStatus);
             }
 
+            structIOServerStatus.stuRunningStatus.runningFlag = 0;
             return 0;
         }
 
@@ -436,6 +453,7 @@ namespace IOServerCSharpClassLibrary
             catch
             { }
 
+            structIOServerStatus.stuOperateChange.CollectElementFlag = 0;
             return 0;
         }
 
@@ -469,6 +487,7 @@ namespace IOServerCSharpClassLibrary
             catch
             { }
 
+            structIOServerStatus.stuDeviceStatus.DeviceStatusFlag = 0;
             return 0;
         }
     }

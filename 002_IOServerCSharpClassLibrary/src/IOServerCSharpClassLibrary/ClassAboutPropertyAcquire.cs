@@ -42,12 +42,14 @@ namespace IOServerCSharpClassLibrary
             this.GetHandleDelegate(out TheHandle);
             // Only the buffer address is passed, not its size. iLen is the number of bytes written
             // into it.
-            int iLen = this.apiCppCall.KSIOCppCSharpBrowserProjects(TheHandle, Marshal.UnsafeAddrOfPinnedArrayElement(TestList, 0));
+            GCHandle hList = GCHandle.Alloc(TestList, GCHandleType.Pinned);
+            int iLen = this.apiCppCall.KSIOCppCSharpBrowserProjects(TheHandle, hList.AddrOfPinnedObject());
+            hList.Free();
             byte[] MyParameters = new byte[iLen];
             // The reply is in the system ANSI code page. Only its first iLen bytes are converted,
-            // to UTF-16, which is what PtrToStringUni reads.
+            // to UTF-16, and the text is read up to its first NUL.
             MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
-            string str2 = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
+            string str2 = Encoding.Unicode.GetString(MyParameters).Split('\0')[0];
             // The reply has the form "count|record|record|...|". The first piece is the record
             // count, each record is comma-separated, and the piece after the last '|' is dropped.
             string[] aStr1 = str2.Split('|');
@@ -117,10 +119,12 @@ namespace IOServerCSharpClassLibrary
             byte[] TestList = new byte[500 * 1000];
             int TheHandle = 0;
             this.GetHandleDelegate(out TheHandle);
-            int iLen = this.apiCppCall.KSIOCppCSharpBrowserChannels(TheHandle, Marshal.UnsafeAddrOfPinnedArrayElement(TestList, 0), channelName);
+            GCHandle hList = GCHandle.Alloc(TestList, GCHandleType.Pinned);
+            int iLen = this.apiCppCall.KSIOCppCSharpBrowserChannels(TheHandle, hList.AddrOfPinnedObject(), channelName);
+            hList.Free();
             byte[] MyParameters = new byte[iLen];
             MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
-            string str2 = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
+            string str2 = Encoding.Unicode.GetString(MyParameters).Split('\0')[0];
             // Same reply layout as the project browse, with 17 fields per channel record.
             string[] aStr1 = str2.Split('|');
             string[] aStr2;
@@ -183,10 +187,12 @@ namespace IOServerCSharpClassLibrary
             byte[] TestList = new byte[500 * 1000];
             int TheHandle = 0;
             this.GetHandleDelegate(out TheHandle);
-            int iLen = this.apiCppCall.KSIOCppCSharpBrowserDevices(TheHandle, Marshal.UnsafeAddrOfPinnedArrayElement(TestList, 0), LinkChannelName);
+            GCHandle hList = GCHandle.Alloc(TestList, GCHandleType.Pinned);
+            int iLen = this.apiCppCall.KSIOCppCSharpBrowserDevices(TheHandle, hList.AddrOfPinnedObject(), LinkChannelName);
+            hList.Free();
             byte[] MyParameters = new byte[iLen];
             MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
-            string str2 = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
+            string str2 = Encoding.Unicode.GetString(MyParameters).Split('\0')[0];
             // Same reply layout as the project browse, with 14 fields per device record.
             string[] aStr1 = str2.Split('|');
             string[] aStr2;
@@ -295,10 +301,12 @@ namespace IOServerCSharpClassLibrary
             byte[] TestList = new byte[50 * 1000 * 1000];
             int TheHandle = 0;
             this.GetHandleDelegate(out TheHandle);
-            int iLen = this.apiCppCall.KSIOCppCSharpBrowseCollectTags(TheHandle, Marshal.UnsafeAddrOfPinnedArrayElement(TestList, 0), DeviceName);
+            GCHandle hList = GCHandle.Alloc(TestList, GCHandleType.Pinned);
+            int iLen = this.apiCppCall.KSIOCppCSharpBrowseCollectTags(TheHandle, hList.AddrOfPinnedObject(), DeviceName);
+            hList.Free();
             byte[] MyParameters = new byte[iLen];
             MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
-            string str2 = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
+            string str2 = Encoding.Unicode.GetString(MyParameters).Split('\0')[0];
             // Same reply layout as the project browse, with 42 fields per tag record. Fields 16 to
             // 23 are four (type code, value text) pairs, for MaxRawValue, MaxValue, MinRawValue
             // and MinValue, each parsed by the same rules.
@@ -380,17 +388,18 @@ namespace IOServerCSharpClassLibrary
                             if (aStrNum[1].Length > 5)
                             {
                                 dTemp = dTemp / 10000;
-                                structTagPropertyArray.tagProperty[i - 1].MaxRawValue.dTagValue = dTemp /( Math.Pow(10.0, aStrNum[1].Length - 5));
+                                structTagPropertyArray.tagProperty[i - 1].MaxRawValue.dTagValue = dTemp /( Math.Pow(10.0, aStrNum[1].Length - 4));
                             }
                             else
                             {
                                 // A fraction of up to five digits is scaled by its own length. For
                                 // example, "12.25" gives 25 / 10^2 = 0.25, and adding the integer
-                                // part 12 below gives dTagValue 12.25.
+                                // part 12 below gives dTagValue 12.25; for "-12.25" it is
+                                // subtracted from -12, giving -12.25.
                                 structTagPropertyArray.tagProperty[i - 1].MaxRawValue.dTagValue = dTemp / (Math.Pow(10.0, aStrNum[1].Length));
                             }
                             dTemp = Convert.ToInt32(aStrNum[0]);
-                            structTagPropertyArray.tagProperty[i - 1].MaxRawValue.dTagValue = dTemp + structTagPropertyArray.tagProperty[i - 1].MaxRawValue.dTagValue;
+                            structTagPropertyArray.tagProperty[i - 1].MaxRawValue.dTagValue = valueString.StartsWith("-") ? dTemp - structTagPropertyArray.tagProperty[i - 1].MaxRawValue.dTagValue : dTemp + structTagPropertyArray.tagProperty[i - 1].MaxRawValue.dTagValue;
                             structTagPropertyArray.tagProperty[i - 1].MaxRawValue.strTagValue = valueString;
                         }
                         else
@@ -423,14 +432,14 @@ namespace IOServerCSharpClassLibrary
                             if (aStrNum2[1].Length > 5)
                             {
                                 dTemp2 = dTemp2 / 10000;
-                                structTagPropertyArray.tagProperty[i - 1].MaxValue.dTagValue = dTemp2 / (Math.Pow(10.0, aStrNum2[1].Length -5));
+                                structTagPropertyArray.tagProperty[i - 1].MaxValue.dTagValue = dTemp2 / (Math.Pow(10.0, aStrNum2[1].Length - 4));
                             }
                             else
                             {
                                 structTagPropertyArray.tagProperty[i - 1].MaxValue.dTagValue = dTemp2 / (Math.Pow(10.0, aStrNum2[1].Length));
                             }
                             dTemp2 = Convert.ToInt32(aStrNum2[0]);
-                            structTagPropertyArray.tagProperty[i - 1].MaxValue.dTagValue = dTemp2 + structTagPropertyArray.tagProperty[i - 1].MaxValue.dTagValue;
+                            structTagPropertyArray.tagProperty[i - 1].MaxValue.dTagValue = valueString.StartsWith("-") ? dTemp2 - structTagPropertyArray.tagProperty[i - 1].MaxValue.dTagValue : dTemp2 + structTagPropertyArray.tagProperty[i - 1].MaxValue.dTagValue;
                             structTagPropertyArray.tagProperty[i - 1].MaxValue.strTagValue = valueString;
                         }
                         else
@@ -461,14 +470,14 @@ namespace IOServerCSharpClassLibrary
                             if (aStrNum3[1].Length > 5)
                             {
                                 dTemp3 = dTemp3 / 10000;
-                                structTagPropertyArray.tagProperty[i - 1].MinRawValue.dTagValue = dTemp3 / (Math.Pow(10.0, aStrNum3[1].Length - 5));
+                                structTagPropertyArray.tagProperty[i - 1].MinRawValue.dTagValue = dTemp3 / (Math.Pow(10.0, aStrNum3[1].Length - 4));
                             }
                             else
                             {
                                 structTagPropertyArray.tagProperty[i - 1].MinRawValue.dTagValue = dTemp3 / (Math.Pow(10.0, aStrNum3[1].Length));
                             }
                             dTemp3 = Convert.ToInt32(aStrNum3[0]);
-                            structTagPropertyArray.tagProperty[i - 1].MinRawValue.dTagValue = dTemp3 + structTagPropertyArray.tagProperty[i - 1].MinRawValue.dTagValue;
+                            structTagPropertyArray.tagProperty[i - 1].MinRawValue.dTagValue = valueString.StartsWith("-") ? dTemp3 - structTagPropertyArray.tagProperty[i - 1].MinRawValue.dTagValue : dTemp3 + structTagPropertyArray.tagProperty[i - 1].MinRawValue.dTagValue;
                             structTagPropertyArray.tagProperty[i - 1].MinRawValue.strTagValue = valueString;
 
 
@@ -502,14 +511,14 @@ namespace IOServerCSharpClassLibrary
                             if (aStrNum4[1].Length > 5)
                             {
                                 dTemp4 = dTemp4 / 10000;
-                                structTagPropertyArray.tagProperty[i - 1].MinValue.dTagValue = dTemp4 / (Math.Pow(10.0, aStrNum4[1].Length - 5));
+                                structTagPropertyArray.tagProperty[i - 1].MinValue.dTagValue = dTemp4 / (Math.Pow(10.0, aStrNum4[1].Length - 4));
                             }
                             else
                             {
                                 structTagPropertyArray.tagProperty[i - 1].MinValue.dTagValue = dTemp4 / (Math.Pow(10.0, aStrNum4[1].Length));
                             }
                             dTemp4 = Convert.ToInt32(aStrNum4[0]);
-                            structTagPropertyArray.tagProperty[i - 1].MinValue.dTagValue = dTemp4 + structTagPropertyArray.tagProperty[i - 1].MinValue.dTagValue;
+                            structTagPropertyArray.tagProperty[i - 1].MinValue.dTagValue = valueString.StartsWith("-") ? dTemp4 - structTagPropertyArray.tagProperty[i - 1].MinValue.dTagValue : dTemp4 + structTagPropertyArray.tagProperty[i - 1].MinValue.dTagValue;
                             structTagPropertyArray.tagProperty[i - 1].MinValue.strTagValue = valueString;
 
 
@@ -576,10 +585,12 @@ namespace IOServerCSharpClassLibrary
             {
                 tagFullNameString = tagFullNameString + TagFullName[i] + ";";
             }
-            int iLen = this.apiCppCall.KSIOCppCSharpGetTagAccessIDsByNames(TheHandle, Marshal.UnsafeAddrOfPinnedArrayElement(TestList, 0), tagFullNameString,TagFullName.Length);
+            GCHandle hList = GCHandle.Alloc(TestList, GCHandleType.Pinned);
+            int iLen = this.apiCppCall.KSIOCppCSharpGetTagAccessIDsByNames(TheHandle, hList.AddrOfPinnedObject(), tagFullNameString,TagFullName.Length);
+            hList.Free();
             byte[] MyParameters = new byte[iLen];
             MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
-            string str2 = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
+            string str2 = Encoding.Unicode.GetString(MyParameters).Split('\0')[0];
             // IDs come back as "id;id;...;", and the piece after the last ';' is dropped. The
             // output array is sized from the reply, not from TagFullName. Its length and order
             // match the input only when the reply has one ID per name.
@@ -640,10 +651,12 @@ namespace IOServerCSharpClassLibrary
             {
                 hashTagProperty = new Hashtable();
                 byte[] TestList = new byte[300 * 10000];
-                int iLen = this.apiCppCall.KSIOCppCSharpGetAllTagsNameAndID(TheHandle, Marshal.UnsafeAddrOfPinnedArrayElement(TestList, 0));
+                GCHandle hList = GCHandle.Alloc(TestList, GCHandleType.Pinned);
+                int iLen = this.apiCppCall.KSIOCppCSharpGetAllTagsNameAndID(TheHandle, hList.AddrOfPinnedObject());
+                hList.Free();
                 byte[] MyParameters = new byte[iLen];
                 MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
-                string str2 = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(MyParameters, 0));
+                string str2 = Encoding.Unicode.GetString(MyParameters).Split('\0')[0];
                 // The reply is a run of "name<id" pieces, each closed by '>'. For example,
                 // "A.B<12>C<7>" gives {"A.B": "12", "C": "7"}. The piece after the final '>' is
                 // dropped, and IDs are stored as strings.

@@ -12,10 +12,10 @@ namespace IOServerCSharpClassLibrary
         private csharpStruct_TagInfo[] csharpTagsValueArray;
 
         /// <summary>
-        /// Static fields are shared by every instance, so the newest instance's handle source and
-        /// callbacks replace those of earlier ones.
+        /// Each instance keeps its own handle source. The static callbacks below are shared by every
+        /// instance, so the newest registration replaces those of earlier ones.
         /// </summary>
-        private static getHandleDelegate GetHandleDelegate = null;
+        private getHandleDelegate GetHandleDelegate = null;
 
         private static System.Collections.Generic.Dictionary<int, System.Collections.Hashtable> DictionarySubscribe = new Dictionary<int, System.Collections.Hashtable>();
 
@@ -99,9 +99,9 @@ namespace IOServerCSharpClassLibrary
                     }
                     else if (1 == dataType)
                     {
-                        // Doubles go as text with a decimal point: 5 gives "5", sent as "5.0"; 2.5
-                        // stays "2.5".
-                        tagInfo.TagValue.strTagValue = TagsArray.TagsArray[i].TagValue.dTagValue.ToString();
+                        // Doubles go as text with a decimal point, whatever the culture: 5 gives "5",
+                        // sent as "5.0"; 2.5 stays "2.5".
+                        tagInfo.TagValue.strTagValue = TagsArray.TagsArray[i].TagValue.dTagValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
                         string strValue = "";
                         strValue = tagInfo.TagValue.strTagValue;
                         int nIndex = strValue.IndexOf('.');

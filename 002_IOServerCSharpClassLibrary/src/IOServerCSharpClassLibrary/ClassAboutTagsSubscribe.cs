@@ -23,7 +23,7 @@ namespace IOServerCSharpClassLibrary
 
         private Hashtable tableTagValueSubscribe;
 
-        static callbackTagValueDelegate pd;
+        callbackTagValueDelegate pd;
 
         int subscribeNumberCount;
 
@@ -34,7 +34,7 @@ namespace IOServerCSharpClassLibrary
         /// <summary>
         /// This map is static, so all instances share it. It is keyed by connection handle, and
         /// each Hashtable holds only the latest value per TagID. Access to the Dictionary itself is
-        /// not locked.
+        /// locked on the Dictionary.
         /// </summary>
         static Dictionary<int, Hashtable> DictionarySubscribe = new Dictionary<int, Hashtable>();
 
@@ -63,14 +63,17 @@ namespace IOServerCSharpClassLibrary
             int iHandle = 0;
             this.GetHandleDelegate(out iHandle);   //获取句柄
             // An entry is created even when the handle check below then returns -1.
-            if (!DictionarySubscribe.ContainsKey(iHandle))
+            lock (DictionarySubscribe)
             {
-                tableTagValueSubscribe = new Hashtable();
-                DictionarySubscribe.Add(iHandle, tableTagValueSubscribe);
-            }
-            else
-            {
-                DictionarySubscribe.TryGetValue(iHandle, out tableTagValueSubscribe);
+                if (!DictionarySubscribe.ContainsKey(iHandle))
+                {
+                    tableTagValueSubscribe = new Hashtable();
+                    DictionarySubscribe.Add(iHandle, tableTagValueSubscribe);
+                }
+                else
+                {
+                    DictionarySubscribe.TryGetValue(iHandle, out tableTagValueSubscribe);
+                }
             }
             int iTagIDsLength = TagIDs.Length;
             pd = new callbackTagValueDelegate(CallbackFuncCollectValue);   //注册回调函数
@@ -103,9 +106,14 @@ namespace IOServerCSharpClassLibrary
         int CallbackFuncCollectValue(ref int handle1, int subArray, KSIOTagValueArray TagValue)
         {
             Hashtable tableTagValueSubscribe;
-            // The lookup uses the handle passed by native code, so values for a handle already
-            // removed by Unsubscribe are dropped and -1 is returned.
-            if (ClassAboutTagsSubscribe.DictionarySubscribe.TryGetValue(handle1, out tableTagValueSubscribe))
+            bool bFound;
+            // The lookup uses the handle passed by native code, so values for a handle that has no
+            // table are dropped and -1 is returned.
+            lock (DictionarySubscribe)
+            {
+                bFound = ClassAboutTagsSubscribe.DictionarySubscribe.TryGetValue(handle1, out tableTagValueSubscribe);
+            }
+            if (bFound)
             {
                 lock (tableTagValueSubscribe)
                 {
@@ -146,21 +154,22 @@ namespace IOServerCSharpClassLibrary
             }
             try
             {
-                if (DictionarySubscribe.ContainsKey(iHandle))
-                {
-                    // Removing the entry first stops further values from being stored even if the
-                    // native unsubscribe fails.
-                    DictionarySubscribe.Remove(iHandle);
-                }
                 int iState = apiJavaCall.KSIOJavaCSharpUnsubscribeTagValuesChange(iHandle, TagIDs, length);
-                if (iState == 0)
+                Hashtable table = null;
+                lock (DictionarySubscribe)
                 {
-                    for (int i = 0; i < length; i++)
+                    DictionarySubscribe.TryGetValue(iHandle, out table);
+                }
+                // Only the given tags leave the connection's table; the tags still subscribed keep
+                // receiving values.
+                if (iState == 0 && table != null)
+                {
+                    lock (table)
                     {
-                        // This is the table last obtained by SubscribeTagValuesChange on this
-                        // instance. If this instance never subscribed, it is null and the catch
-                        // returns -1.
-                        tableTagValueSubscribe.Remove(TagIDs[i]);
+                        for (int i = 0; i < length; i++)
+                        {
+                            table.Remove(TagIDs[i]);
+                        }
                     }
                 }
                 return iState;

@@ -24,7 +24,7 @@ namespace IOServerCSharpClassLibrary
 
         int SyncCallbackFlag;
 
-        static callbackReadDelegate SyncReadDelegate;
+        callbackReadDelegate SyncReadDelegate;
 
         csharpStruct_TagInfo[] csharpTagsValueArray;
 
@@ -42,7 +42,8 @@ namespace IOServerCSharpClassLibrary
         public int SyncReadTags(int[] tagsID, out csharpStruct_TagInfo[] TagsValueArray)
         {
             // An out parameter must be assigned before any return. Early returns therefore hand
-            // back the array from the previous completed read, or null if none has completed.
+            // back the array from the previous completed read, or null if none has completed;
+            // only a return of 0 gives this read's values.
             TagsValueArray = csharpTagsValueArray;
            try
            {
@@ -54,9 +55,11 @@ namespace IOServerCSharpClassLibrary
                }
                int iNumber = 0;
                iNumber = tagsID.Length;
-               // The delegate is kept in a static field so it stays reachable while native code
-               // calls back. A call from another instance replaces it.
+               // The delegate is kept in this instance's field so it stays reachable while native
+               // code calls back; another instance's read does not replace it.
                SyncReadDelegate = new callbackReadDelegate(this.ReadCallbackFuc);
+               // A batch left from an earlier read that ran out of time is not taken for this one.
+               SyncCallbackFlag = 0;
                int iReturn = apiCppCall.KSIOCppCSharpSyncReadTags(iHandle, iNumber, tagsID, SyncReadDelegate);
                if (iReturn != 0)
                {
@@ -66,7 +69,7 @@ namespace IOServerCSharpClassLibrary
 
                // The wait budget scales with the tag count, polled every 100 ms. Above 3000 tags
                // it waits up to 5 s, above 800 up to 2.5 s, and otherwise up to 1 s. If no
-               // completion arrives in time, the loop ends and the method still returns 0.
+               // completion arrives in time, the method returns -2; an exception gives -3.
                if (iNumber > 3000)
                {
                    outCount = 50;
@@ -87,17 +90,18 @@ namespace IOServerCSharpClassLibrary
                        // taking this one.
                        SyncCallbackFlag = 0;   //一定要把这个值设置为0
                        TagsValueArray = this.csharpTagsValueArray;
-                       break;
+                       return 0;
                    }
                    Delay(100);
                }
+               return -2;
            }
            catch (Exception Ex)
            {
                MessageBox.Show(Ex.Message + "\n" + Ex.StackTrace);
                ADF_LOG.PRINT(true, Ex.Message + "\n" + Ex.StackTrace);
            }
-            return 0;
+            return -3;
         }
 
 
@@ -177,9 +181,8 @@ namespace IOServerCSharpClassLibrary
                     }
                     else if (DataType == (int)csharpEnum_DataType.DataX_IOST_REAL8)
                     {
-                        // ToString uses the current culture, so 3.5 is sent as "3,5" under a
-                        // culture that uses a comma decimal separator.
-                        csharpTagValue.TagValue.strTagValue = TagsArray.TagsArray[i].TagValue.dTagValue.ToString();
+                        // The invariant culture sends 3.5 as "3.5" whatever the current culture.
+                        csharpTagValue.TagValue.strTagValue = TagsArray.TagsArray[i].TagValue.dTagValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     }
                     else if (DataType == (int)csharpEnum_DataType.DataX_IOST_STR)
                     {
@@ -239,7 +242,7 @@ namespace IOServerCSharpClassLibrary
                     }
                     else if (DataType == (int)csharpEnum_DataType.DataX_IOST_REAL8)
                     {
-                        csharpTagValue.TagValue.strTagValue = TagsArray.TagsArray[i].TagValue.dTagValue.ToString();
+                        csharpTagValue.TagValue.strTagValue = TagsArray.TagsArray[i].TagValue.dTagValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     }
                     else if (DataType == (int)csharpEnum_DataType.DataX_IOST_STR)
                     {
