@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using UserClassLibrary;
 using Xunit;
 
@@ -72,6 +73,29 @@ namespace UserClassLibrary.Tests
         }
 
         [Fact]
+        public void ConnectAnsweredAfterTheWaitLeavesNoSession()
+        {
+            // Forwards the native client's connection (the first one is the reachability probe) to
+            // the server only after the 3.2 s wait of IOServerConnect.
+            var proxy = new TcpListener(IPAddress.Loopback, 0);
+            proxy.Start();
+            new Thread(() =>
+            {
+                proxy.AcceptTcpClient().Close();
+                TcpClient client = proxy.AcceptTcpClient();
+                Thread.Sleep(4000);
+                TcpClient upstream = new TcpClient("127.0.0.1", server.Port);
+                upstream.GetStream().CopyToAsync(client.GetStream());
+                client.GetStream().CopyToAsync(upstream.GetStream());
+            }) { IsBackground = true }.Start();
+
+            Assert.Equal(0, device.csIOServerConnect.IOServerConnect("127.0.0.1", ((IPEndPoint)proxy.LocalEndpoint).Port, "test", status => { }));
+            Thread.Sleep(1500);
+            Assert.Equal(-2, device.csIOServerConnect.IOServerIsConnect());
+            proxy.Stop();
+        }
+
+        [Fact]
         public void RedundantConnectReachesTheSecondary()
         {
             Assert.True(device.csIOServerConnect.IOServerConnectEx("127.0.0.1", "127.0.0.1:" + server.Port, "test", FreePort(), status => { }) > 0);
@@ -103,6 +127,33 @@ namespace UserClassLibrary.Tests
             Assert.Equal(1, tags.tagProperty[1].MaxValue.DataType);
             Assert.Equal(120.0, tags.tagProperty[1].MaxValue.dTagValue);
             Assert.Equal(2, tags.tagProperty[2].MaxValue.DataType);
+        }
+
+        [Fact]
+        public void NegativeDecimalLimitsKeepTheirSign()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllLines(file, File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "project.txt"))
+                .Where(l => !l.StartsWith("tag") || l.Contains("Pressure"))
+                .Select(l => l.Replace("10,10.0,10,10.0,10,-1.0,10,-1.0", "10,10.5,10,-10.1234567,10,-1.25,10,-0.5")));
+            var limits = new IOServerStandIn.Server(file);
+            limits.Start(0);
+            try
+            {
+                Assert.True(device.csIOServerConnect.IOServerConnect("127.0.0.1", limits.Port, "test", status => { }) > 0);
+                csharpStruct_TagPropertyArray tags;
+                Assert.Equal(0, device.csPropertyAcquire.BrowseCollectTags(out tags, "Device1"));
+                Assert.Equal(10.5, tags.tagProperty[0].MaxRawValue.dTagValue);
+                Assert.Equal(-10.1234567, tags.tagProperty[0].MaxValue.dTagValue, 9);
+                Assert.Equal(-1.25, tags.tagProperty[0].MinRawValue.dTagValue);
+                Assert.Equal(-0.5, tags.tagProperty[0].MinValue.dTagValue);
+            }
+            finally
+            {
+                device.csIOServerConnect.IOServerDisconnect();
+                limits.Stop();
+                File.Delete(file);
+            }
         }
 
         [Fact]
@@ -151,6 +202,10 @@ namespace UserClassLibrary.Tests
             Connect();
             Assert.Equal(2, device.csTagsAsyncReadWrite.AsyncWriteTags(Writes(Tag(107, 0, 40, null), Tag(0, 0, 1, null), Tag(109, 2, 0, "Manual"), Tag(107, 3, 0, "1"))));
             Assert.Equal(-1, device.csTagsAsyncReadWrite.AsyncWriteTags(new csharpStruct_AsyncWriteTagsArray { number = 0, TagsArray = new csharpStruct_AsyncWriteTag[0] }));
+
+            // A second device, not connected, leaves this device on its own connection.
+            var other = new ClassClientIODevice();
+            Assert.Equal(0, device.csTagsAsyncReadWrite.AsyncWriteTags(Writes(Tag(107, 0, 41, null))));
         }
 
         [Fact]

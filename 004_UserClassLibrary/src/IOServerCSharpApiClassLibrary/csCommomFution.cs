@@ -35,11 +35,11 @@ namespace IOServerCSharpApiClassLibrary
 
                 // Seconds count from 1970-01-01. DateTime(1970, 1, 1) has Kind Unspecified, which
                 // ToLocalTime treats as UTC, so the result is local time. Milliseconds are
-                // appended without padding, so 5 ms becomes ".5".
+                // appended as three digits, so 5 ms becomes ".005".
                 System.DateTime currentTime = new System.DateTime(1970, 1, 1);
                 currentTime = currentTime.AddSeconds(csharpTagValue.TimeStamp.seconds);
                 currentTime = currentTime.ToLocalTime();
-                csharpTagValue.TimeStamp.dateTime = (currentTime.ToString() + '.' + TagValue.TagValueArray.TimeStamp.millseconds.ToString());
+                csharpTagValue.TimeStamp.dateTime = (currentTime.ToString() + '.' + TagValue.TagValueArray.TimeStamp.millseconds.ToString("D3"));
 
                 // Native types 0 to 8 become integers (DataType 0), and dTagValue mirrors the
                 // integer. Type 8 also keeps its text and is reported as DataType 3.
@@ -73,6 +73,11 @@ namespace IOServerCSharpApiClassLibrary
                         TagValue.TagValueArray.TagValue.strTagValue = TagValue.TagValueArray.TagValue.strTagValue.Replace("-", "");//格式化
                     }
 
+                    // A whole number comes without '.'; it is read as the same number with ".0".
+                    if (TagValue.TagValueArray.TagValue.strTagValue.IndexOf(".") < 0)
+                    {
+                        TagValue.TagValueArray.TagValue.strTagValue += ".0";
+                    }
                     // The check below keeps both parts to 18 digits or fewer so each fits in a
                     // long. A longer part leaves every value field unset apart from DataType 1.
                     String[] sArray = TagValue.TagValueArray.TagValue.strTagValue.Split('.');
@@ -118,6 +123,7 @@ namespace IOServerCSharpApiClassLibrary
                             if (isMinus == 1)
                             {//还原正负！
                                 csharpTagValue.TagValue.dTagValue = -1 * csharpTagValue.TagValue.dTagValue;
+                                csharpTagValue.TagValue.iTagValue = -1 * csharpTagValue.TagValue.iTagValue;
                                 csharpTagValue.TagValue.strTagValue = "-" + csharpTagValue.TagValue.strTagValue;
                             }
                         }
@@ -162,7 +168,7 @@ namespace IOServerCSharpApiClassLibrary
                 System.DateTime currentTime = new System.DateTime(1970, 1, 1);
                 currentTime = currentTime.AddSeconds(csharpTagValue.TimeStamp.seconds);
                 currentTime = currentTime.ToLocalTime();
-                csharpTagValue.TimeStamp.dateTime = (currentTime.ToString() + '.' + TagValue.TagValueArray.TimeStamp.millseconds.ToString());
+                csharpTagValue.TimeStamp.dateTime = (currentTime.ToString() + '.' + TagValue.TagValueArray.TimeStamp.millseconds.ToString("D3"));
 
                 csharpTagValue.TagValue.DataType = 2;
 

@@ -124,6 +124,7 @@ namespace IOServerCSharpClassLibrary
             if (m_connectHandle > 0)  //如已有连接尝试断开
             {
                 apiJavaCall.KSIOJavaCSharpServerDisconnect(m_connectHandle);
+                m_connectHandle = 0;
             }
             Thread Connectthread = new Thread(funThreadIOServerConnectEx);     //新线程正式连接到IOServer（为了不阻塞程序）
             Connectthread.Start();
@@ -159,8 +160,14 @@ namespace IOServerCSharpClassLibrary
             }
             else
             {
-                // The connect thread is not joined, so it may still be running and set
-                // m_connectHandle after 0 is returned.
+                // The connect thread is joined, and a session it opened after the wait is
+                // released, so no handle is left set after 0 is returned.
+                Connectthread.Join();
+                if (m_connectHandle > 0)
+                {
+                    apiJavaCall.KSIOJavaCSharpServerDisconnect(m_connectHandle);
+                    m_connectHandle = 0;
+                }
                 return 0;
             }
         }
@@ -209,6 +216,7 @@ namespace IOServerCSharpClassLibrary
             if (m_connectHandle > 0)  //如已有连接尝试断开
             {
                 apiJavaCall.KSIOJavaCSharpServerDisconnect(m_connectHandle);
+                m_connectHandle = 0;
             }
             Thread Connectthread = new Thread(funThreadIOServerConnect);     //新线程正式连接到IOServer（为了不阻塞程序）
             Connectthread.Start();
@@ -235,6 +243,12 @@ namespace IOServerCSharpClassLibrary
             }
             else
             {
+                Connectthread.Join();
+                if (m_connectHandle > 0)
+                {
+                    apiJavaCall.KSIOJavaCSharpServerDisconnect(m_connectHandle);
+                    m_connectHandle = 0;
+                }
                 return 0;
             }
         }
@@ -252,9 +266,9 @@ namespace IOServerCSharpClassLibrary
             if (handle < 1)
                 return -1;
 
-            // Disconnect is attempted only while the connection is healthy. On -1, m_connectHandle
-            // keeps its value.
-            if (IOServerIsConnect() == 0)
+            // The session is released whether the link is healthy, dropped or not working; only
+            // -2, no handle left, gives -1.
+            if (IOServerIsConnect() != -2)
             {
                 int discnnectStatus = 0;
                 discnnectStatus = apiJavaCall.KSIOJavaCSharpServerDisconnect(handle);
@@ -344,9 +358,9 @@ namespace IOServerCSharpClassLibrary
         }
         private int pdConnectChanged(int connectStatus)
         {
-            // The status object accumulates. Each callback bumps statusChangedCount and sets its
-            // own flag to 1, and no flag is ever cleared. The user handler therefore sees every
-            // section that has changed so far, not only the latest one.
+            // The status object accumulates values. Each callback bumps statusChangedCount and sets
+            // its own flag to 1 while the user handler runs, then clears it, so the handler sees
+            // only the section that changed in this event.
             structIOServerStatus.statusChangedCount += 1;
             structIOServerStatus.stuConnectStatus.connectFlag = 1;
             structIOServerStatus.stuConnectStatus.connectStatus = connectStatus;
@@ -354,6 +368,7 @@ namespace IOServerCSharpClassLibrary
             {
                 pdIOServerStatus(structIOServerStatus);
             }
+            structIOServerStatus.stuConnectStatus.connectFlag = 0;
             return 0;
         }
         private int pdWorkedChanged(int nodeType, int workedStatus)
@@ -366,6 +381,7 @@ namespace IOServerCSharpClassLibrary
             {
                 pdIOServerStatus(structIOServerStatus);
             }
+            structIOServerStatus.stuWorkedStatus.workFlag = 0;
             return 0;
         }
         private int pdRunningChanged(int nodeType, int runningStatus)
@@ -378,6 +394,7 @@ namespace IOServerCSharpClassLibrary
             {
                 pdIOServerStatus(structIOServerStatus);
             }
+            structIOServerStatus.stuRunningStatus.runningFlag = 0;
             return 0;
         }
         private int pdOperateChanged(IOServerCSharpApiClassLibrary.CppStruct_OperateChange OperateChange)
@@ -399,6 +416,7 @@ namespace IOServerCSharpClassLibrary
             catch
             { }
 
+            structIOServerStatus.stuOperateChange.CollectElementFlag = 0;
             return 0;
         }
         private int pdDeviceChanged(IOServerCSharpApiClassLibrary.CppStruct_DeviceStatus DeviceStatus)
@@ -424,6 +442,7 @@ namespace IOServerCSharpClassLibrary
             }
             catch
             { }
+            structIOServerStatus.stuDeviceStatus.DeviceStatusFlag = 0;
             return 0;
         }
     }

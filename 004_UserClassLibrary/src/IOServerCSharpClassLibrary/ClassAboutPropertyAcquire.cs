@@ -38,11 +38,13 @@ namespace IOServerCSharpClassLibrary
 
             // The native call writes the reply into this buffer and returns its length in bytes.
             // The reply must fit in these 300000 bytes.
-            int len = apiCppCall.KSIOCppCSharpBrowserProjects(handle, Marshal.UnsafeAddrOfPinnedArrayElement(bpointAndLength, 0));
+            GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
+            int len = apiCppCall.KSIOCppCSharpBrowserProjects(handle, hList.AddrOfPinnedObject());
+            hList.Free();
             byte[] tt = new byte[len];
             // Only the first len bytes are used. They are taken as the system ANSI code page
             // (Encoding.Default) and converted to UTF-16 before being read as a string.
-            string strAllGroupInfo = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
+            string strAllGroupInfo = Encoding.Unicode.GetString(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len)).Split('\0')[0];
 
             // The reply looks like "count|record|record|...|". The first piece is the count, and
             // the loop bound drops the empty piece after the final '|'. Fields inside a record are
@@ -113,9 +115,11 @@ namespace IOServerCSharpClassLibrary
             long handle = 0;
             this.GetHandleDelegate(out handle);
 
-            int len = apiCppCall.KSIOCppCSharpBrowserChannels(handle, Marshal.UnsafeAddrOfPinnedArrayElement(bpointAndLength, 0), CallString);
+            GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
+            int len = apiCppCall.KSIOCppCSharpBrowserChannels(handle, hList.AddrOfPinnedObject(), CallString);
+            hList.Free();
             byte[] tt = new byte[len];
-            string strAllGroupInfo = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
+            string strAllGroupInfo = Encoding.Unicode.GetString(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len)).Split('\0')[0];
 
             string[] group = strAllGroupInfo.Split('|');
             if (group.Length > 1)
@@ -174,9 +178,11 @@ namespace IOServerCSharpClassLibrary
             long handle = 0;
             this.GetHandleDelegate(out handle);
 
-            int len = apiCppCall.KSIOCppCSharpBrowserDevices(handle, Marshal.UnsafeAddrOfPinnedArrayElement(bpointAndLength, 0), LinkChannelName);
+            GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
+            int len = apiCppCall.KSIOCppCSharpBrowserDevices(handle, hList.AddrOfPinnedObject(), LinkChannelName);
+            hList.Free();
             byte[] tt = new byte[len];
-            string strAllGroupInfo = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
+            string strAllGroupInfo = Encoding.Unicode.GetString(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len)).Split('\0')[0];
 
             string[] group = strAllGroupInfo.Split('|');
             if (group.Length > 1)
@@ -281,9 +287,11 @@ namespace IOServerCSharpClassLibrary
             long handle = 0;
             this.GetHandleDelegate(out handle);
 
-            int len = apiCppCall.KSIOCppCSharpBrowseCollectTags(handle, Marshal.UnsafeAddrOfPinnedArrayElement(bpointAndLength, 0), DeviceName);
+            GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
+            int len = apiCppCall.KSIOCppCSharpBrowseCollectTags(handle, hList.AddrOfPinnedObject(), DeviceName);
+            hList.Free();
             byte[] tt = new byte[len];
-            string strAllGroupInfo = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
+            string strAllGroupInfo = Encoding.Unicode.GetString(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len)).Split('\0')[0];
 
             string[] group = strAllGroupInfo.Split('|');
             if (group.Length > 1)
@@ -350,7 +358,7 @@ namespace IOServerCSharpClassLibrary
 
                         // The fraction digits are read as an integer and scaled back down. For
                         // "12.345", 345 / 10^3 = 0.345, and the integer part 12 is added below to
-                        // give 12.345. A value with no '.' or with more fraction digits than Int32
+                        // give 12.345 (for "-12.345" it is subtracted from -12). A value with no '.' or with more fraction digits than Int32
                         // holds throws, and the catch then returns 结果无效 for the whole reply.
                         double iRightBit = Convert.ToInt32(tagDoubleTemp[1]);
 
@@ -367,7 +375,7 @@ namespace IOServerCSharpClassLibrary
                             structTagPropertyArray.tagProperty[b].MaxRawValue.dTagValue = iRightBit / Math.Pow(10, tagDoubleTemp[1].Length);
                         }
                         iRightBit = Convert.ToInt32(tagDoubleTemp[0]);
-                        structTagPropertyArray.tagProperty[b].MaxRawValue.dTagValue = iRightBit + structTagPropertyArray.tagProperty[b].MaxRawValue.dTagValue;
+                        structTagPropertyArray.tagProperty[b].MaxRawValue.dTagValue = sRawInfo.StartsWith("-") ? iRightBit - structTagPropertyArray.tagProperty[b].MaxRawValue.dTagValue : iRightBit + structTagPropertyArray.tagProperty[b].MaxRawValue.dTagValue;
 
                         structTagPropertyArray.tagProperty[b].MaxRawValue.strTagValue = sRawInfo;
                     }
@@ -407,7 +415,7 @@ namespace IOServerCSharpClassLibrary
                             structTagPropertyArray.tagProperty[b].MaxValue.dTagValue = iRightBit / Math.Pow(10, tagDoubleTemp[1].Length);
                         }
                         iRightBit = Convert.ToInt32(tagDoubleTemp[0]);
-                        structTagPropertyArray.tagProperty[b].MaxValue.dTagValue = iRightBit + structTagPropertyArray.tagProperty[b].MaxValue.dTagValue;
+                        structTagPropertyArray.tagProperty[b].MaxValue.dTagValue = sRawInfo.StartsWith("-") ? iRightBit - structTagPropertyArray.tagProperty[b].MaxValue.dTagValue : iRightBit + structTagPropertyArray.tagProperty[b].MaxValue.dTagValue;
 
                         structTagPropertyArray.tagProperty[b].MaxValue.strTagValue = sRawInfo;
                     }
@@ -447,7 +455,7 @@ namespace IOServerCSharpClassLibrary
                             structTagPropertyArray.tagProperty[b].MinRawValue.dTagValue = iRightBit / Math.Pow(10, tagDoubleTemp[1].Length);
                         }
                         iRightBit = Convert.ToInt32(tagDoubleTemp[0]);
-                        structTagPropertyArray.tagProperty[b].MinRawValue.dTagValue = iRightBit + structTagPropertyArray.tagProperty[b].MinRawValue.dTagValue;
+                        structTagPropertyArray.tagProperty[b].MinRawValue.dTagValue = sRawInfo.StartsWith("-") ? iRightBit - structTagPropertyArray.tagProperty[b].MinRawValue.dTagValue : iRightBit + structTagPropertyArray.tagProperty[b].MinRawValue.dTagValue;
 
                         structTagPropertyArray.tagProperty[b].MinRawValue.strTagValue = sRawInfo;
                     }
@@ -488,7 +496,7 @@ namespace IOServerCSharpClassLibrary
                         }
 
                         iRightBit = Convert.ToInt32(tagDoubleTemp[0]);
-                        structTagPropertyArray.tagProperty[b].MinValue.dTagValue = iRightBit + structTagPropertyArray.tagProperty[b].MinValue.dTagValue;
+                        structTagPropertyArray.tagProperty[b].MinValue.dTagValue = sRawInfo.StartsWith("-") ? iRightBit - structTagPropertyArray.tagProperty[b].MinValue.dTagValue : iRightBit + structTagPropertyArray.tagProperty[b].MinValue.dTagValue;
 
                         structTagPropertyArray.tagProperty[b].MinValue.strTagValue = sRawInfo;
                     }
@@ -552,9 +560,11 @@ namespace IOServerCSharpClassLibrary
                 CallString = CallString + TagFullName[i] + ";";
             }
 
-            int len = apiCppCall.KSIOCppCSharpGetTagAccessIDsByNames(handle, Marshal.UnsafeAddrOfPinnedArrayElement(bpointAndLength, 0), CallString, TagFullName.Length);
+            GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
+            int len = apiCppCall.KSIOCppCSharpGetTagAccessIDsByNames(handle, hList.AddrOfPinnedObject(), CallString, TagFullName.Length);
+            hList.Free();
             byte[] tt = new byte[len];
-            string strAllGroupInfo = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
+            string strAllGroupInfo = Encoding.Unicode.GetString(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len)).Split('\0')[0];
 
             // The reply is "id;id;...;". The empty piece after the final ';' is skipped. A
             // non-numeric piece makes Convert.ToInt32 throw, and there is no catch here.
@@ -599,9 +609,11 @@ namespace IOServerCSharpClassLibrary
             //else从DLL缓存中读取赋值到字典中
             Hashtable IdNameByTable = new Hashtable();
             byte[] bpointAndLength = new byte[3000000];
-            int len = apiCppCall.KSIOCppCSharpGetAllTagsNameAndID(handle, Marshal.UnsafeAddrOfPinnedArrayElement(bpointAndLength, 0));
+            GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
+            int len = apiCppCall.KSIOCppCSharpGetAllTagsNameAndID(handle, hList.AddrOfPinnedObject());
+            hList.Free();
             byte[] tt = new byte[len];
-            string strGetLinks = Marshal.PtrToStringUni(Marshal.UnsafeAddrOfPinnedArrayElement(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len), 0));
+            string strGetLinks = Encoding.Unicode.GetString(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len)).Split('\0')[0];
             // The reply looks like "id<fullname>id<fullname>...". For example
             // "12<Dev1.T1>13<Dev1.T2>" gives {"12":"Dev1.T1","13":"Dev1.T2"}, with string keys. A
             // full name containing '>' would be split into two pieces.

@@ -21,10 +21,9 @@ namespace IOServerCSharpClassLibrary
         csJavaAPIImport apiJavaCall = new csJavaAPIImport();
         csCommomFution commomFution = new csCommomFution();
         /// <summary>
-        /// This is static, so every instance uses the handle source passed to the most recently
-        /// constructed instance.
+        /// Each instance uses the handle source passed to its own constructor.
         /// </summary>
-        private static getHandleDelegate GetHandleDelegate = null;
+        private getHandleDelegate GetHandleDelegate = null;
 
         private static Dictionary<long, System.Collections.Hashtable> DictionarySubscribe = new Dictionary<long, System.Collections.Hashtable>();
         /// <summary>
@@ -98,7 +97,7 @@ namespace IOServerCSharpClassLibrary
                     }
                     else if (1 == tagType)
                     {
-                        pTagValueArray.TagValue.strTagValue = TagsArray.TagsArray[i].TagValue.dTagValue.ToString();
+                        pTagValueArray.TagValue.strTagValue = TagsArray.TagsArray[i].TagValue.dTagValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
                         //修正double转string的数据格式，无小数强制变成x.0
                         String strJudge = "";
                         strJudge = pTagValueArray.TagValue.strTagValue;

@@ -19,10 +19,10 @@ namespace IOServerCSharpClassLibrary
         private Hashtable tableTagValueSubscribe;
 
         /// <summary>
-        /// The static field keeps the callback delegate reachable while native code may call it. It
-        /// is replaced on every subscribe call.
+        /// This instance's field keeps the callback delegate reachable while native code may call it.
+        /// It is replaced on every subscribe call of this instance only.
         /// </summary>
-        private static IOServerCSharpApiClassLibrary.callbackTagValueDelegate pd;
+        private IOServerCSharpApiClassLibrary.callbackTagValueDelegate pd;
         private int subscribeNumberCount; //订阅变量个数
         private long subscribeHandleChange; //使用API订阅变量时所用的IOServer连接句柄
         private int subscribeMinuteTime;   //PView订阅变量作为界面工作所用时长
@@ -52,14 +52,17 @@ namespace IOServerCSharpClassLibrary
             GetHandleDelegate(out handle);
 
             //将IOServer连接句柄先进行获取，如果是第一次连接IOServer则新建哈希表进行存储，如果之前已经存储过则取出原来的哈希表
-            if (!DictionarySubscribe.ContainsKey(handle))
+            lock (DictionarySubscribe)
             {
-                tableTagValueSubscribe = new Hashtable();
-                DictionarySubscribe.Add(handle, tableTagValueSubscribe);
-            }
-            else
-            {
-                DictionarySubscribe.TryGetValue(handle, out tableTagValueSubscribe);
+                if (!DictionarySubscribe.ContainsKey(handle))
+                {
+                    tableTagValueSubscribe = new Hashtable();
+                    DictionarySubscribe.Add(handle, tableTagValueSubscribe);
+                }
+                else
+                {
+                    DictionarySubscribe.TryGetValue(handle, out tableTagValueSubscribe);
+                }
             }
 
             int countArray = TagIDs.Length;
@@ -98,13 +101,17 @@ namespace IOServerCSharpClassLibrary
         {
             Hashtable localTable;
             UserClassLibrary.csharpStruct_TagInfo csharpTagValue;
+            bool found;
 
             long tagID;
-            // Values for a handle that has no table, such as one already unsubscribed, are dropped
-            // and -1 is returned.
-            if (DictionarySubscribe.TryGetValue(handle1, out table))
+            // Values for a handle that has no table are dropped and -1 is returned. The table is
+            // looked up into a local, so callbacks for two handles never share it.
+            lock (DictionarySubscribe)
             {
-                localTable = table;
+                found = DictionarySubscribe.TryGetValue(handle1, out localTable);
+            }
+            if (found)
+            {
                 // The table is updated under a lock on itself, so readers of the returned table
                 // can lock the same object to see complete entries.
                 lock (localTable)
@@ -112,13 +119,13 @@ namespace IOServerCSharpClassLibrary
                     commomFution.changeTagsReadTypeToUserType(TagValue, out csharpTagValue);
                     //理论上来说每次迭代的时候对应的ID会保持一致，但因为是异步返回，不能够保证一定会对应，添加一个校验
                     tagID = TagValue.TagValueArray.TagID;
-                    if (table.ContainsKey(tagID))
+                    if (localTable.ContainsKey(tagID))
                     {
-                        table[tagID] = csharpTagValue;
+                        localTable[tagID] = csharpTagValue;
                     }
                     else
                     {
-                        table.Add(tagID, csharpTagValue);
+                        localTable.Add(tagID, csharpTagValue);
                     }
                     if (UserTagValueDelegateCallback != null)
                     {
@@ -147,18 +154,24 @@ namespace IOServerCSharpClassLibrary
                 return -1;
             try
             {
-                // Removing the handle entry stops the callback from storing any further value for
-                // this connection, including tags not listed in TagIDs.
-                if (DictionarySubscribe.ContainsKey(handle))
-                    DictionarySubscribe.Remove(handle);
                 int nRtn = apiJavaCall.KSIOJavaCSharpUnsubscribeTagValuesChange(handle, TagIDs, tagCount);
-                if (nRtn == 0)
+                Hashtable handleTable = null;
+                lock (DictionarySubscribe)
                 {
-                    for (int i = 0; i < tagCount; i++)
+                    DictionarySubscribe.TryGetValue(handle, out handleTable);
+                }
+                // Only the listed tags leave this connection's table, under the table's lock; the
+                // tags still subscribed keep receiving values.
+                if (nRtn == 0 && handleTable != null)
+                {
+                    lock (handleTable)
                     {
-                        // The cast is required because keys were added as long, and a boxed int
-                        // never equals a boxed long as a Hashtable key.
-                        tableTagValueSubscribe.Remove((long)TagIDs[i]);
+                        for (int i = 0; i < tagCount; i++)
+                        {
+                            // The cast is required because keys were added as long, and a boxed int
+                            // never equals a boxed long as a Hashtable key.
+                            handleTable.Remove((long)TagIDs[i]);
+                        }
                     }
                 }
                 return nRtn;

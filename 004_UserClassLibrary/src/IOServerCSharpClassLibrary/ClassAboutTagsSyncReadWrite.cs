@@ -26,10 +26,10 @@ namespace IOServerCSharpClassLibrary
         /// </summary>
         int SyncCallbackFlag = 0;
         /// <summary>
-        /// Held in a static field so the delegate stays reachable while the native library may
-        /// still call it.
+        /// Held in this instance's field so the delegate stays reachable while the native library
+        /// may still call it, and another instance's read does not replace it.
         /// </summary>
-        private static callbackReadDelegate SyncReadDelegate;
+        private callbackReadDelegate SyncReadDelegate;
         private csharpStruct_TagInfo[] csharpTagsValueArray;
 
         public ClassAboutTagsSyncReadWrite(getHandleDelegate pdGetHandle)
@@ -40,8 +40,7 @@ namespace IOServerCSharpClassLibrary
         /// <summary>
         /// TagsValueArray starts as the previous batch's array, which is null before any read. An
         /// early return or a timeout therefore hands back the previous batch. Returns -1 without a
-        /// handle and the native code when the request fails; otherwise it returns 0, even after a
-        /// timeout.
+        /// handle, the native code when the request fails, -2 after a timeout, otherwise 0.
         /// </summary>
         public int SyncReadTags(int[] tagsID, out csharpStruct_TagInfo[] TagsValueArray)
         {
@@ -58,6 +57,8 @@ namespace IOServerCSharpClassLibrary
             tagCnt = tagsID.Length;
 
             SyncReadDelegate = new callbackReadDelegate(ReadCallbackFuc);
+            // A batch left from an earlier read that ran out of time is not taken for this one.
+            SyncCallbackFlag = 0;
 
             int strFlag = apiCppCall.KSIOCppCSharpSyncReadTags(handle, tagCnt, tagsID, SyncReadDelegate);//采用异步读，非阻塞，归集每个tag返回直接显示客户端。
 
@@ -86,12 +87,12 @@ namespace IOServerCSharpClassLibrary
                 {
                     SyncCallbackFlag = 0;
                     TagsValueArray = csharpTagsValueArray;
-                    break;
+                    return 0;
                 }
                 Delay(100);//100毫秒
             }
 
-            return 0;
+            return -2;
         }
 
         /// <summary>
@@ -167,9 +168,9 @@ namespace IOServerCSharpClassLibrary
                     }
                     else if (1 == tagType)
                     {
-                        // Doubles are sent with plain ToString here, with no ".0" added. DataType
+                        // Doubles are sent with invariant ToString here, with no ".0" added. DataType
                         // 3 is sent as text, the same as 2.
-                        pTagValueArray.TagValue.strTagValue = TagsArray.TagsArray[i].TagValue.dTagValue.ToString();
+                        pTagValueArray.TagValue.strTagValue = TagsArray.TagsArray[i].TagValue.dTagValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     }
                     else if (2 == tagType)
                     {
@@ -233,7 +234,7 @@ namespace IOServerCSharpClassLibrary
                     }
                     else if (1 == tagType)
                     {
-                        pTagValueArray.TagValue.strTagValue = TagsArray.TagsArray[i].TagValue.dTagValue.ToString();
+                        pTagValueArray.TagValue.strTagValue = TagsArray.TagsArray[i].TagValue.dTagValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     }
                     else if (2 == tagType)
                     {
