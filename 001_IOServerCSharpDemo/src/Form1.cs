@@ -435,11 +435,20 @@ namespace IOServerCSharpDemo
         {
             // The interval is read only when the cycle starts, so a changed value needs a stop and
             // restart. The text must parse to a positive number of milliseconds, since
-            // Timer.Interval rejects zero or less.
+            // Timer.Interval rejects zero or less; other text shows a message and the cycle stays
+            // off.
             if (AsyncReadCycleFlag == 0)
             {
+                try
+                {
+                    timerAsyncReadCycle.Interval = Convert.ToInt32(textBoxAsyncReadInterval.Text);
+                }
+                catch
+                {
+                    MessageBox.Show("数据格式不正确");
+                    return;
+                }
                 btnAsyncReadCycle.Text = "循环读取中......";
-                timerAsyncReadCycle.Interval = Convert.ToInt32(textBoxAsyncReadInterval.Text);
                 timerAsyncReadCycle.Enabled = true;
                 AsyncReadCycleFlag = 1;
             }
@@ -458,8 +467,16 @@ namespace IOServerCSharpDemo
         {
             if (AsyncWriteCycleFlag == 0)
             {
+                try
+                {
+                    timerAsyncWriteCycle.Interval = Convert.ToInt32(textBoxAsyncWriteInterval.Text);
+                }
+                catch
+                {
+                    MessageBox.Show("数据格式不正确");
+                    return;
+                }
                 btnAsyncWriteCycle.Text = "循环写入中......";
-                timerAsyncWriteCycle.Interval = Convert.ToInt32(textBoxAsyncWriteInterval.Text);
                 timerAsyncWriteCycle.Enabled = true;
                 AsyncWriteCycleFlag = 1;
             }
@@ -474,7 +491,7 @@ namespace IOServerCSharpDemo
 
         /// <summary>
         /// The ID box is parsed again on every tick, so edits take effect on the next cycle without
-        /// a restart.
+        /// a restart. Text that does not parse ends the cycle.
         /// </summary>
         private void timerAsyncReadCycle_Tick(object sender, EventArgs e)
         {
@@ -495,6 +512,10 @@ namespace IOServerCSharpDemo
             }
             catch
             {
+                // The cycle stops before the message box, so ticks do not stack more boxes.
+                timerAsyncReadCycle.Enabled = false;
+                btnAsyncReadCycle.Text = "循环异步读测试";
+                AsyncReadCycleFlag = 0;
                 MessageBox.Show("数据格式不正确");
             }
         }
@@ -521,23 +542,35 @@ namespace IOServerCSharpDemo
         private void btnAsyncWrite_Click(object sender, EventArgs e)
         {
             UserClassLibrary.csharpStruct_AsyncWriteTagsArray AsyncWriteTagsArray = new UserClassLibrary.csharpStruct_AsyncWriteTagsArray();
-            AsyncWriteTag(out AsyncWriteTagsArray);
-            IODevice1.csTagsAsyncReadWrite.AsyncWriteTags(AsyncWriteTagsArray);
+            if (AsyncWriteTag(out AsyncWriteTagsArray))
+            {
+                IODevice1.csTagsAsyncReadWrite.AsyncWriteTags(AsyncWriteTagsArray);
+            }
 
         }
 
         private void timerAsyncWriteCycle_Tick(object sender, EventArgs e)
         {
             UserClassLibrary.csharpStruct_AsyncWriteTagsArray AsyncWriteTagsArray = new UserClassLibrary.csharpStruct_AsyncWriteTagsArray();
-            AsyncWriteTag(out AsyncWriteTagsArray);
+            // The timer waits while the array is built, so the builder's message box is not shown
+            // again on every tick; a failed build ends the cycle.
+            timerAsyncWriteCycle.Enabled = false;
+            if (!AsyncWriteTag(out AsyncWriteTagsArray))
+            {
+                btnAsyncWriteCycle.Text = "循环异步写测试";
+                AsyncWriteCycleFlag = 0;
+                return;
+            }
+            timerAsyncWriteCycle.Enabled = true;
             IODevice1.csTagsAsyncReadWrite.AsyncWriteTags(AsyncWriteTagsArray);
         }
 
         /// <summary>
         /// Always builds a one-element array. The type radio buttons start unchecked, so a type
-        /// must be picked before the first write.
+        /// must be picked before the first write. Returns false, after a message, when no type is
+        /// picked or the ID or value does not parse; nothing is then to be written.
         /// </summary>
-        private void AsyncWriteTag(out UserClassLibrary.csharpStruct_AsyncWriteTagsArray AsyncWriteTagsArray)
+        private bool AsyncWriteTag(out UserClassLibrary.csharpStruct_AsyncWriteTagsArray AsyncWriteTagsArray)
         {
             AsyncWriteTagsArray.number = 1;
             AsyncWriteTagsArray.TagsArray = new UserClassLibrary.csharpStruct_AsyncWriteTag[AsyncWriteTagsArray.number];
@@ -559,7 +592,7 @@ namespace IOServerCSharpDemo
             if (TypeFlag == 0)
             {
                 MessageBox.Show("请选择类型");
-                return;
+                return false;
 
             }
             if (TypeFlag == 1)
@@ -573,7 +606,7 @@ namespace IOServerCSharpDemo
                 catch
                 {
                     MessageBox.Show("格式错误");
-                    return;
+                    return false;
                 }
             }
 
@@ -588,7 +621,7 @@ namespace IOServerCSharpDemo
                 catch
                 {
                     MessageBox.Show("格式错误");
-                    return;
+                    return false;
                 }
             }
 
@@ -603,8 +636,10 @@ namespace IOServerCSharpDemo
                 catch
                 {
                     MessageBox.Show("格式错误");
+                    return false;
                 }
             }
+            return true;
         }
 
 
@@ -641,8 +676,10 @@ namespace IOServerCSharpDemo
         private void btnSyncWrite_Click(object sender, EventArgs e)
         {
             UserClassLibrary.csharpStruct_AsyncWriteTagsArray AsyncWriteTagsArray = new UserClassLibrary.csharpStruct_AsyncWriteTagsArray();
-            SyncWriteTag(out AsyncWriteTagsArray);
-            IODevice1.csTagsSyncReadWrite.SyncWriteTags(AsyncWriteTagsArray);
+            if (SyncWriteTag(out AsyncWriteTagsArray))
+            {
+                IODevice1.csTagsSyncReadWrite.SyncWriteTags(AsyncWriteTagsArray);
+            }
 
         }
 
@@ -650,8 +687,16 @@ namespace IOServerCSharpDemo
         {
             if (SyncWriteCycleFlag == 0)
             {
+                try
+                {
+                    timerSyncWriteCycle.Interval = Convert.ToInt32(textBoxSyncWriteInterval.Text);
+                }
+                catch
+                {
+                    MessageBox.Show("数据格式不正确");
+                    return;
+                }
                 btnSyncWriteCycle.Text = "循环写入中......";
-                timerSyncWriteCycle.Interval = Convert.ToInt32(textBoxSyncWriteInterval.Text);
                 timerSyncWriteCycle.Enabled = true;
                 SyncWriteCycleFlag = 1;
             }
@@ -666,13 +711,21 @@ namespace IOServerCSharpDemo
         private void timerSyncWriteCycle_Tick(object sender, EventArgs e)
         {
             UserClassLibrary.csharpStruct_AsyncWriteTagsArray AsyncWriteTagsArray = new UserClassLibrary.csharpStruct_AsyncWriteTagsArray();
-            SyncWriteTag(out AsyncWriteTagsArray);
+            // Same rule as timerAsyncWriteCycle_Tick.
+            timerSyncWriteCycle.Enabled = false;
+            if (!SyncWriteTag(out AsyncWriteTagsArray))
+            {
+                btnSyncWriteCycle.Text = "循环同步写测试";
+                SyncWriteCycleFlag = 0;
+                return;
+            }
+            timerSyncWriteCycle.Enabled = true;
             IODevice1.csTagsSyncReadWrite.SyncWriteTags(AsyncWriteTagsArray);
         }
         /// <summary>
-        /// Same layout as AsyncWriteTag, with Int64 added as data type 3.
+        /// Same layout and result as AsyncWriteTag, with Int64 added as data type 3.
         /// </summary>
-        private void SyncWriteTag(out UserClassLibrary.csharpStruct_AsyncWriteTagsArray SyncWriteTagsArray)
+        private bool SyncWriteTag(out UserClassLibrary.csharpStruct_AsyncWriteTagsArray SyncWriteTagsArray)
         {
             int num = 1;
             SyncWriteTagsArray.number = num;
@@ -699,7 +752,7 @@ namespace IOServerCSharpDemo
             if (TypeFlag == 0)
             {
                 MessageBox.Show("请选择类型");
-                return;
+                return false;
 
             }
             SyncWriteTagsArray.number = 1;
@@ -715,7 +768,7 @@ namespace IOServerCSharpDemo
                 catch
                 {
                     MessageBox.Show("格式错误");
-                    return;
+                    return false;
                 }
             }
 
@@ -730,7 +783,7 @@ namespace IOServerCSharpDemo
                 catch
                 {
                     MessageBox.Show("格式错误");
-                    return;
+                    return false;
                 }
             }
 
@@ -745,7 +798,7 @@ namespace IOServerCSharpDemo
                 catch
                 {
                     MessageBox.Show("格式错误");
-                    return;
+                    return false;
                 }
             }
 
@@ -762,8 +815,10 @@ namespace IOServerCSharpDemo
                 catch
                 {
                     MessageBox.Show("格式错误");
+                    return false;
                 }
             }
+            return true;
         }
         #endregion
         private void btnSyncAddAllTags_Click(object sender, EventArgs e)
@@ -793,8 +848,16 @@ namespace IOServerCSharpDemo
         {
             if (SyncReadCycleFlag == 0)
             {
+                try
+                {
+                    timerSyncReadCycle.Interval = Convert.ToInt32(textBoxSyncReadInterval.Text);
+                }
+                catch
+                {
+                    MessageBox.Show("数据格式不正确");
+                    return;
+                }
                 btnSyncReadCycle.Text = "循环读取中......";
-                timerSyncReadCycle.Interval = Convert.ToInt32(textBoxSyncReadInterval.Text);
                 timerSyncReadCycle.Enabled = true;
                 SyncReadCycleFlag = 1;
             }
@@ -853,7 +916,7 @@ namespace IOServerCSharpDemo
 
             try
             {
-                System.IO.StreamWriter writer = new System.IO.StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "Log\\", true);
+                System.IO.StreamWriter writer = new System.IO.StreamWriter(AppDomain.CurrentDomain.BaseDirectory + "Log\\UA_DEVELOP_LOG.log", true);
                 if (flag == false)
                 {
                     writer.WriteLine(strLog);
