@@ -245,8 +245,10 @@ namespace EncapsulationCompoletNJ
                 case DATATYPE_DWORD:
                 case DATATYPE_LWORD:
                     {
+                        // A word is unsigned; its bits are kept, so an LWORD with the top bit set
+                        // comes back negative.
                         Int64 wValue;
-                        wValue = System.Int64.Parse(value.ToString());
+                        wValue = unchecked((Int64)System.UInt64.Parse(value.ToString()));
                         return wValue;
                     }
                 // Boolean.Parse accepts the "True"/"False" text that ToString gives for a bool.
@@ -495,6 +497,7 @@ namespace EncapsulationCompoletNJ
                             strValue += item.ToString() + ",";
                         }
                         strValue = strValue.TrimEnd(new char[] { ',' });
+                        lList[idx] = strValue;
                     }
                     else
                     {
@@ -677,6 +680,7 @@ namespace EncapsulationCompoletNJ
                     }
                 default:
                     {
+                        VarNames = new string[0];
                         break;
                     }
             }

@@ -69,6 +69,7 @@ namespace EncapsulationCompoletNJ.Tests
             Assert.Equal(-120, plc.GetIntergerValue("MotorSpeed", 0xc3, ref bRes));
             Assert.True(bRes);
             Assert.Equal(6, plc.GetValue("Matrix[1][2]", ref bRes));
+            Assert.Equal(unchecked((long)9223372036854775809UL), plc.GetIntergerValue("AlarmMask", 0xd4, ref bRes));
 
             bool[] bits;
             Assert.Equal(1, plc.GetBitValue(new[] { "RunFlag" }, 0, out bits, ref bRes));
