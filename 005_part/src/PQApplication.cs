@@ -41,14 +41,14 @@ public class PQApplication : MonoBehaviour
         Debug.Log("title: " + m_strTitle);
         m_appStatus.SetTitle(m_strTitle);
 
+        // Made before the broker connection, so a message that arrives at once has somewhere to go.
+        m_msgCenter = new PQMessageCenter();
         m_mqCmcn = new PQCommunicationMQTT();
         // The port is fixed at 1883 and QoS is 1, so the same message may arrive more than once.
         // An empty or non-numeric -ConnectIP makes IPAddress.Parse throw here.
         bool bConnect = m_mqCmcn.ConnectToBroker(m_strIP, 1883, m_strTopic, 1);
         m_mqCmcn.SetMsgReciveCallBack(MQTTCallBackFunc);
         m_appStatus.UpdateCmmuStatus(bConnect);
-        
-        m_msgCenter = new PQMessageCenter();
     }
 
     void Update()
@@ -175,7 +175,7 @@ public class PQApplication : MonoBehaviour
         Debug.Log("in func LoadAssetsFromServer: ");
 
         yield return unityWebRequest.SendWebRequest();
-        if (unityWebRequest.isNetworkError)
+        if (unityWebRequest.isNetworkError || unityWebRequest.isHttpError)
         {
             Debug.Log("Download Error:" + unityWebRequest.error);
 

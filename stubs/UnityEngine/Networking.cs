@@ -25,6 +25,7 @@ namespace UnityEngine.Networking
         public string url { get; private set; }
         public bool isDone { get; private set; }
         public bool isNetworkError { get; private set; }
+        public bool isHttpError { get; private set; }
         public string error { get; private set; }
         public DownloadHandler downloadHandler { get; } = new DownloadHandler();
 
@@ -43,7 +44,10 @@ namespace UnityEngine.Networking
                 {
                     downloadHandler.data = await response.Content.ReadAsByteArrayAsync();
                     if (!response.IsSuccessStatusCode)
+                    {
+                        isHttpError = true;
                         error = "HTTP/1.1 " + (int)response.StatusCode + " " + response.ReasonPhrase;
+                    }
                 }
             }
             catch (Exception e)
