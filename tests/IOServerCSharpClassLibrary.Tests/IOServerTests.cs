@@ -184,7 +184,7 @@ namespace IOServerCSharpClassLibrary.Tests
 
             // A culture with a decimal comma, and a second device that is not connected, change
             // nothing for this device.
-            var other = new ClassClientIODevice();
+            new ClassClientIODevice();
             System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
             try

@@ -204,7 +204,7 @@ namespace UserClassLibrary.Tests
             Assert.Equal(-1, device.csTagsAsyncReadWrite.AsyncWriteTags(new csharpStruct_AsyncWriteTagsArray { number = 0, TagsArray = new csharpStruct_AsyncWriteTag[0] }));
 
             // A second device, not connected, leaves this device on its own connection.
-            var other = new ClassClientIODevice();
+            new ClassClientIODevice();
             Assert.Equal(0, device.csTagsAsyncReadWrite.AsyncWriteTags(Writes(Tag(107, 0, 41, null))));
         }
 
