@@ -28,7 +28,6 @@ namespace IOServerCSharpClassLibrary
         private int subscribeMinuteTime;   //PView订阅变量作为界面工作所用时长
         private UserClassLibrary.callbackUserTagValueDelegate UserTagValueDelegateCallback;
         private UserClassLibrary.csharpStruct_TagInfo[] csharpTagValueArray;  //用户变量结链数组
-        private Hashtable table;
         //该静态变量主要是为了 当这个类的实例对象被dispose后仍然可以保持引用连接的存在 从而连接不被断开
         private static Dictionary<long, Hashtable> DictionarySubscribe = new Dictionary<long, Hashtable>();
 
