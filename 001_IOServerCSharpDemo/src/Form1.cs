@@ -274,14 +274,14 @@ namespace IOServerCSharpDemo
 
             // One slot per known tag, so subscribing to all tags depends on the name table just
             // loaded, whose keys are the IDs sent.
-            int[] num = new int [tableIdName.Count];
+            int[] tagsID = new int [tableIdName.Count];
             int i = 0;
             foreach (DictionaryEntry d in tableIdName)
             {
-                num[i] = Convert.ToInt32(d.Key);
+                tagsID[i] = Convert.ToInt32(d.Key);
                 i++;
             }
-            IODevice1.csTagsSubscribe.SubscribeTagValuesChange(num, out tableTagValue);
+            IODevice1.csTagsSubscribe.SubscribeTagValuesChange(tagsID, out tableTagValue);
             
            
 
@@ -411,7 +411,6 @@ namespace IOServerCSharpDemo
             tableIdName = IODevice1.csPropertyAcquire.GetAllTagsIdNameToTable();
             TagGridView.Rows.Clear();
 
-            int num = tableIdName.Count;
             int i = 0;
             string tagIdList = "";
             // Builds a comma list such as "3,5,7" for the read box. Hashtable enumeration order is
@@ -532,7 +531,6 @@ namespace IOServerCSharpDemo
         {
             // The library's array is kept by reference. This callback touches no control;
             // timerShowRefresh_Tick copies the array into tagGridView_AsyncRead on the UI thread.
-            asyncReadTagsValueArray = new UserClassLibrary.csharpStruct_TagInfo[csharpTagsValueArray.Length];
             asyncReadTagsValueArray = csharpTagsValueArray;
             // Set after the array is stored, so the refresh tick never sees the flag without the
             // matching data.
@@ -727,8 +725,7 @@ namespace IOServerCSharpDemo
         /// </summary>
         private bool SyncWriteTag(out UserClassLibrary.csharpStruct_AsyncWriteTagsArray SyncWriteTagsArray)
         {
-            int num = 1;
-            SyncWriteTagsArray.number = num;
+            SyncWriteTagsArray.number = 1;
             SyncWriteTagsArray.TagsArray = new UserClassLibrary.csharpStruct_AsyncWriteTag[SyncWriteTagsArray.number];
 
 
@@ -755,8 +752,6 @@ namespace IOServerCSharpDemo
                 return false;
 
             }
-            SyncWriteTagsArray.number = 1;
-            SyncWriteTagsArray.TagsArray = new UserClassLibrary.csharpStruct_AsyncWriteTag[SyncWriteTagsArray.number];
             if (TypeFlag == 1)
             {
                 try
@@ -826,7 +821,6 @@ namespace IOServerCSharpDemo
             tableIdName = IODevice1.csPropertyAcquire.GetAllTagsIdNameToTable();
             TagGridView.Rows.Clear();
 
-            int num = tableIdName.Count;
             int i = 0;
             string tagIdList = "";
             foreach (DictionaryEntry d in tableIdName)
@@ -964,11 +958,10 @@ namespace IOServerCSharpDemo
         private void timerShowRefresh_Tick(object sender, EventArgs e)
         {
 
-            Hashtable tableTagValueTemp = new Hashtable();
             // The refresh works on a clone because SubscribeTagValuesChange was given
             // tableTagValue by ref and may change it. Enumerating a Hashtable that changes during
             // the loop throws InvalidOperationException.
-            tableTagValueTemp = (Hashtable)tableTagValue.Clone();
+            Hashtable tableTagValueTemp = (Hashtable)tableTagValue.Clone();
 
             // This loop only adds rows and never removes them. The subscribe, add and remove
             // handlers clear the grid so the next tick rebuilds it at the current table size.
