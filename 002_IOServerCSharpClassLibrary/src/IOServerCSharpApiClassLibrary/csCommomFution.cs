@@ -16,7 +16,6 @@ namespace IOServerCSharpApiClassLibrary
         {
             try
             {
-                string tagid = TagValue.TagValueArray.TagID.ToString();
                 int dataType = TagValue.TagValueArray.TagValue.DataType;
                 csharpTagValue = new csharpStruct_TagInfo();
                 csharpTagValue.TagID = TagValue.TagValueArray.TagID;
@@ -38,7 +37,7 @@ namespace IOServerCSharpApiClassLibrary
                     csharpTagValue.TagValue.DataType = 0;
                     csharpTagValue.TagValue.iTagValue = TagValue.TagValueArray.TagValue.iTagValue;
                     csharpTagValue.TagValue.strTagValue = "NULL";
-                    csharpTagValue.TagValue.dTagValue = (double)TagValue.TagValueArray.TagValue.iTagValue;//为了处理整形 类型的tag读取时 在strTagValue中没有数据 在应用层通过tagvalue.iTagValue取值
+                    csharpTagValue.TagValue.dTagValue = TagValue.TagValueArray.TagValue.iTagValue;//为了处理整形 类型的tag读取时 在strTagValue中没有数据 在应用层通过tagvalue.iTagValue取值
                     if (dataType == 8)
                     {
                         csharpTagValue.TagValue.strTagValue = TagValue.TagValueArray.TagValue.strTagValue;
@@ -51,12 +50,12 @@ namespace IOServerCSharpApiClassLibrary
 
                     #region 将double/float转成以下形式 小数点前9位数  小数点后 5位数
                     //此方法先判断是不是小于0 如果是则先将负号去掉再转成整形和小数点形式
-                    int fuhao = 0;
-                    // Every "-" is stripped so both parts parse as unsigned; fuhao restores the
+                    int isMinus = 0;
+                    // Every "-" is stripped so both parts parse as unsigned; isMinus restores the
                     // sign at the end.
                     if (TagValue.TagValueArray.TagValue.strTagValue.IndexOf("-") > -1)
                     {
-                        fuhao = 1;
+                        isMinus = 1;
                         TagValue.TagValueArray.TagValue.strTagValue = TagValue.TagValueArray.TagValue.strTagValue.Replace("-", "");
                     }
                     // A whole number comes without "."; it is read as the same number with ".0".
@@ -66,47 +65,46 @@ namespace IOServerCSharpApiClassLibrary
                     }
                     if (TagValue.TagValueArray.TagValue.strTagValue.IndexOf(".") > -1)//带小数点
                     {
-                        string[] float_i_n = TagValue.TagValueArray.TagValue.strTagValue.Split('.');//小数点前如果多于20位数
+                        string[] sArray = TagValue.TagValueArray.TagValue.strTagValue.Split('.');//小数点前如果多于20位数
                         // The "." check guarantees two parts; parts of 18 digits or fewer always
                         // fit a long, and longer parts also leave the defaults.
-                        if (float_i_n[0].Length < 19 && float_i_n[1].Length < 19)
+                        if (sArray[0].Length < 19 && sArray[1].Length < 19)
                         {
-                            long floatvalue_i = 0;
-                            long floatvalue_n = 0;
-                            bool orderi = long.TryParse(float_i_n[0], out floatvalue_i);//小数点前
-                            bool ordern = long.TryParse(float_i_n[1], out floatvalue_n);//小数点后
+                            long longIntegerTryTest = 0;
+                            long longFloatTryTest = 0;
+                            bool longIntegerFlag = long.TryParse(sArray[0], out longIntegerTryTest);//小数点前
+                            bool longFloatFlag = long.TryParse(sArray[1], out longFloatTryTest);//小数点后
                             // An empty part, as in ".5", fails to parse and gives "Value error".
-                            if (orderi && ordern != false)
+                            if (longIntegerFlag && longFloatFlag)
                             {
                                 // iTagValue carries the integer part only when it fits an int.
-                                if (floatvalue_i < 2147483648)
+                                if (longIntegerTryTest < 2147483648)
                                 {
-                                    int i = 0;
-                                    bool tf = int.TryParse(float_i_n[0], out i);
-                                    if (tf)
+                                    int intIntegerTryTest = 0;
+                                    if (int.TryParse(sArray[0], out intIntegerTryTest))
                                     {
-                                        csharpTagValue.TagValue.iTagValue = i;//这个是用来处理对整形和小数点前部分位数小于10数的情况 这样kepserver在sdk中处理小数点前小于10位数的tag值时为整形数据（不带小数点）而小于0（不带小数点的小数点前为0挂小数点后的）都被转为了0
+                                        csharpTagValue.TagValue.iTagValue = intIntegerTryTest;//这个是用来处理对整形和小数点前部分位数小于10数的情况 这样kepserver在sdk中处理小数点前小于10位数的tag值时为整形数据（不带小数点）而小于0（不带小数点的小数点前为0挂小数点后的）都被转为了0
                                     }
                                 }
                                 // Long fractions keep their first length-minus-4 digits: "1234567"
                                 // gives 123 / 10^3 = 0.123, while "25" gives 25 / 100 = 0.25.
-                                if (float_i_n[1].Length > 5)
+                                if (sArray[1].Length > 5)
                                 {
-                                    floatvalue_n = floatvalue_n / 10000;
-                                    csharpTagValue.TagValue.dTagValue = floatvalue_n / Math.Pow(10, float_i_n[1].Length - 4);
+                                    longFloatTryTest = longFloatTryTest / 10000;
+                                    csharpTagValue.TagValue.dTagValue = longFloatTryTest / Math.Pow(10, sArray[1].Length - 4);
                                 }
                                 else
                                 {
-                                    csharpTagValue.TagValue.dTagValue = floatvalue_n / Math.Pow(10, float_i_n[1].Length);
+                                    csharpTagValue.TagValue.dTagValue = longFloatTryTest / Math.Pow(10, sArray[1].Length);
                                 }
                                 // "-3.25" gives 3 + 0.25 = 3.25, negated below to -3.25.
-                                csharpTagValue.TagValue.dTagValue = floatvalue_i + csharpTagValue.TagValue.dTagValue;
+                                csharpTagValue.TagValue.dTagValue = longIntegerTryTest + csharpTagValue.TagValue.dTagValue;
 
                                 // This text is already sign-stripped; the sign is prefixed again
                                 // below.
                                 csharpTagValue.TagValue.strTagValue = TagValue.TagValueArray.TagValue.strTagValue;
                                 //如果原字符串小于0 则重新还原为原值
-                                if (fuhao == 1)
+                                if (isMinus == 1)
                                 {
                                     csharpTagValue.TagValue.dTagValue = -1 * csharpTagValue.TagValue.dTagValue;
                                     csharpTagValue.TagValue.iTagValue = -1 * csharpTagValue.TagValue.iTagValue;
