@@ -228,18 +228,14 @@ namespace EncapsulationCompoletNJ
                 case DATATYPE_UINT:
                 case DATATYPE_UDINT:
                     {
-                        Int64 iValue;
                         // Conversion goes through the value's text. For example, a DINT of -5
                         // becomes "-5" and then -5.
-                        iValue = System.Int64.Parse(value.ToString());
-                        return iValue;
+                        return System.Int64.Parse(value.ToString());
                     }
                 case DATATYPE_UINT_BCD:
                 case DATATYPE_UDINT_BCD:
                     {
-                        Int64  lValue;
-                        lValue = System.Int64.Parse(value.ToString());
-                        return lValue ;
+                        return System.Int64.Parse(value.ToString());
                     }
                 case DATATYPE_WORD:
                 case DATATYPE_DWORD:
@@ -247,28 +243,24 @@ namespace EncapsulationCompoletNJ
                     {
                         // A word is unsigned; its bits are kept, so an LWORD with the top bit set
                         // comes back negative.
-                        Int64 wValue;
-                        wValue = unchecked((Int64)System.UInt64.Parse(value.ToString()));
-                        return wValue;
+                        return unchecked((Int64)System.UInt64.Parse(value.ToString()));
                     }
                 // Boolean.Parse accepts the "True"/"False" text that ToString gives for a bool.
                 // The result maps to 1 or 0.
                 case DATATYPE_BOOL:
                     {
-                        bool bValue;
-                        bValue =System.Boolean.Parse(value.ToString());
-                        if(bValue)
+                        if(System.Boolean.Parse(value.ToString()))
                         {
-                            return (Int64) 1;
+                            return 1;
                         }
                         else
                         {
-                            return (Int64)0;
+                            return 0;
                         }
                     }
                 default:
                     {
-                        return (Int64)0;
+                        return 0;
                     }
             }
         }
@@ -313,7 +305,7 @@ namespace EncapsulationCompoletNJ
                 bitValue = nL;
                 return nCount;
             }
-            catch (Exception err)
+            catch (Exception)
             {
                 bitValue = nL;
                 return 0;
@@ -351,7 +343,7 @@ namespace EncapsulationCompoletNJ
                 bValue = nL;
                 return nCount;
             }
-            catch(Exception err)
+            catch (Exception)
             {
                 bValue = nL;
                 return 0;
@@ -389,7 +381,7 @@ namespace EncapsulationCompoletNJ
                 iValue = lList;
                 return nCount;
             }
-            catch(Exception err)
+            catch (Exception)
             {
                 iValue = lList;
                 return 0;
@@ -429,7 +421,7 @@ namespace EncapsulationCompoletNJ
                 lValue = lList;                
                 return nCount;
             }
-            catch(Exception err)
+            catch (Exception)
             {
                 lValue = lList;
                 return 0;
@@ -469,7 +461,7 @@ namespace EncapsulationCompoletNJ
                 lValue = lList;
                 return nCount;
             }
-            catch (Exception err)
+            catch (Exception)
             {
                 lValue = lList;
                 return 0;
@@ -510,7 +502,7 @@ namespace EncapsulationCompoletNJ
                 sValue = lList;                
                 return nCount;
             }
-            catch (Exception err)
+            catch (Exception)
             {
                 sValue = lList;
                 return 0;
@@ -705,7 +697,7 @@ namespace EncapsulationCompoletNJ
                 {
                     varInfo = objNJCompolet.GetVariableInfo(varname);
                 }
-                catch(Exception err)
+                catch (Exception)
                 {
                     // The first variable whose info cannot be read ends the scan with false. Every
                     // variable before it is already sorted into the lists.
