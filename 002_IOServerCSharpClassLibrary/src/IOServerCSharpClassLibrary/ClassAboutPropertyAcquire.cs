@@ -35,20 +35,19 @@ namespace IOServerCSharpClassLibrary
         /// <returns>成功返回0</returns>
         public int BrowserProjects(out csharpStruct_IOServerPropertyArray structIOServerPropertyArray)
         {
-            byte[] TestList = new byte[300 * 1000];
+            byte[] bpointAndLength = new byte[300 * 1000];
             int TheHandle = 0;
             // The handle is fetched on every call rather than stored by the constructor. Each
             // browse therefore uses whatever handle the delegate gives at that moment.
             this.GetHandleDelegate(out TheHandle);
             // Only the buffer address is passed, not its size. iLen is the number of bytes written
             // into it.
-            GCHandle hList = GCHandle.Alloc(TestList, GCHandleType.Pinned);
+            GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
             int iLen = this.apiCppCall.KSIOCppCSharpBrowserProjects(TheHandle, hList.AddrOfPinnedObject());
             hList.Free();
-            byte[] MyParameters = new byte[iLen];
             // The reply is in the system ANSI code page. Only its first iLen bytes are converted,
             // to UTF-16, and the text is read up to its first NUL.
-            MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
+            byte[] MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, iLen);
             string str2 = Encoding.Unicode.GetString(MyParameters).Split('\0')[0];
             // The reply has the form "count|record|record|...|". The first piece is the record
             // count, each record is comma-separated, and the piece after the last '|' is dropped.
@@ -116,14 +115,13 @@ namespace IOServerCSharpClassLibrary
         public int BrowserChannels(out csharpStruct_ChannelPropertyArray structChannelPropertyArray)
         {
             string channelName = "";
-            byte[] TestList = new byte[500 * 1000];
+            byte[] bpointAndLength = new byte[500 * 1000];
             int TheHandle = 0;
             this.GetHandleDelegate(out TheHandle);
-            GCHandle hList = GCHandle.Alloc(TestList, GCHandleType.Pinned);
+            GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
             int iLen = this.apiCppCall.KSIOCppCSharpBrowserChannels(TheHandle, hList.AddrOfPinnedObject(), channelName);
             hList.Free();
-            byte[] MyParameters = new byte[iLen];
-            MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
+            byte[] MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, iLen);
             string str2 = Encoding.Unicode.GetString(MyParameters).Split('\0')[0];
             // Same reply layout as the project browse, with 17 fields per channel record.
             string[] aStr1 = str2.Split('|');
@@ -184,14 +182,13 @@ namespace IOServerCSharpClassLibrary
         /// <returns>成功返回0</returns>
         public int BrowserDevices(out csharpStruct_DevicePropertyArray structDevicePropertyArray, string LinkChannelName)
         {
-            byte[] TestList = new byte[500 * 1000];
+            byte[] bpointAndLength = new byte[500 * 1000];
             int TheHandle = 0;
             this.GetHandleDelegate(out TheHandle);
-            GCHandle hList = GCHandle.Alloc(TestList, GCHandleType.Pinned);
+            GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
             int iLen = this.apiCppCall.KSIOCppCSharpBrowserDevices(TheHandle, hList.AddrOfPinnedObject(), LinkChannelName);
             hList.Free();
-            byte[] MyParameters = new byte[iLen];
-            MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
+            byte[] MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, iLen);
             string str2 = Encoding.Unicode.GetString(MyParameters).Split('\0')[0];
             // Same reply layout as the project browse, with 14 fields per device record.
             string[] aStr1 = str2.Split('|');
@@ -298,14 +295,13 @@ namespace IOServerCSharpClassLibrary
         public int BrowseCollectTags(out csharpStruct_TagPropertyArray structTagPropertyArray, string DeviceName)
         {
             // This buffer of 50,000,000 bytes is allocated on every call.
-            byte[] TestList = new byte[50 * 1000 * 1000];
+            byte[] bpointAndLength = new byte[50 * 1000 * 1000];
             int TheHandle = 0;
             this.GetHandleDelegate(out TheHandle);
-            GCHandle hList = GCHandle.Alloc(TestList, GCHandleType.Pinned);
+            GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
             int iLen = this.apiCppCall.KSIOCppCSharpBrowseCollectTags(TheHandle, hList.AddrOfPinnedObject(), DeviceName);
             hList.Free();
-            byte[] MyParameters = new byte[iLen];
-            MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
+            byte[] MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, iLen);
             string str2 = Encoding.Unicode.GetString(MyParameters).Split('\0')[0];
             // Same reply layout as the project browse, with 42 fields per tag record. Fields 16 to
             // 23 are four (type code, value text) pairs, for MaxRawValue, MaxValue, MinRawValue
@@ -575,7 +571,7 @@ namespace IOServerCSharpClassLibrary
         /// <returns>成功返回0</returns>
         public int GetTagAccessIDsByNames(string[] TagFullName, out int[] intTagID)
         {
-            byte[] TestList = new byte[2000 * 1000];
+            byte[] bpointAndLength = new byte[2000 * 1000];
             int TheHandle = 0;
             this.GetHandleDelegate(out TheHandle);
             string tagFullNameString = "";
@@ -585,11 +581,10 @@ namespace IOServerCSharpClassLibrary
             {
                 tagFullNameString = tagFullNameString + TagFullName[i] + ";";
             }
-            GCHandle hList = GCHandle.Alloc(TestList, GCHandleType.Pinned);
+            GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
             int iLen = this.apiCppCall.KSIOCppCSharpGetTagAccessIDsByNames(TheHandle, hList.AddrOfPinnedObject(), tagFullNameString,TagFullName.Length);
             hList.Free();
-            byte[] MyParameters = new byte[iLen];
-            MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
+            byte[] MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, iLen);
             string str2 = Encoding.Unicode.GetString(MyParameters).Split('\0')[0];
             // IDs come back as "id;id;...;", and the piece after the last ';' is dropped. The
             // output array is sized from the reply, not from TagFullName. Its length and order
@@ -650,12 +645,11 @@ namespace IOServerCSharpClassLibrary
             else
             {
                 hashTagProperty = new Hashtable();
-                byte[] TestList = new byte[300 * 10000];
-                GCHandle hList = GCHandle.Alloc(TestList, GCHandleType.Pinned);
+                byte[] bpointAndLength = new byte[300 * 10000];
+                GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
                 int iLen = this.apiCppCall.KSIOCppCSharpGetAllTagsNameAndID(TheHandle, hList.AddrOfPinnedObject());
                 hList.Free();
-                byte[] MyParameters = new byte[iLen];
-                MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, TestList, 0, iLen);
+                byte[] MyParameters = Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, iLen);
                 string str2 = Encoding.Unicode.GetString(MyParameters).Split('\0')[0];
                 // The reply is a run of "name<id" pieces, each closed by '>'. For example,
                 // "A.B<12>C<7>" gives {"A.B": "12", "C": "7"}. The piece after the final '>' is

@@ -102,8 +102,7 @@ namespace IOServerCSharpClassLibrary
                         // Doubles go as text with a decimal point, whatever the culture: 5 gives "5",
                         // sent as "5.0"; 2.5 stays "2.5".
                         tagInfo.TagValue.strTagValue = TagsArray.TagsArray[i].TagValue.dTagValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
-                        string strValue = "";
-                        strValue = tagInfo.TagValue.strTagValue;
+                        string strValue = tagInfo.TagValue.strTagValue;
                         int nIndex = strValue.IndexOf('.');
 
                         if (-1 == nIndex)
@@ -149,8 +148,7 @@ namespace IOServerCSharpClassLibrary
                 return -1;
             }
 
-            int size = 0;
-            size = tagsID.Length;
+            int size = tagsID.Length;
 
             try
             {

@@ -53,8 +53,7 @@ namespace IOServerCSharpClassLibrary
                {
                    return -1;
                }
-               int iNumber = 0;
-               iNumber = tagsID.Length;
+               int iNumber = tagsID.Length;
                // The delegate is kept in this instance's field so it stays reachable while native
                // code calls back; another instance's read does not replace it.
                SyncReadDelegate = new callbackReadDelegate(this.ReadCallbackFuc);
