@@ -16,7 +16,6 @@ namespace IOServerCSharpApiClassLibrary
         /// if needed.
         /// </summary>
         private classLog ADF_LOG = new classLog();
-        int count;
 
         public void changeTagsReadTypeToUserType(KSIOTagValueArray TagValue, out csharpStruct_TagInfo csharpTagValue)
         {//优化后，构建csharp元数据对象的改变类型方案。

@@ -270,8 +270,7 @@ namespace IOServerCSharpClassLibrary
             // -2, no handle left, gives -1.
             if (IOServerIsConnect() != -2)
             {
-                int discnnectStatus = 0;
-                discnnectStatus = apiJavaCall.KSIOJavaCSharpServerDisconnect(handle);
+                int discnnectStatus = apiJavaCall.KSIOJavaCSharpServerDisconnect(handle);
                 // Clearing both copies makes getHandle return 0 to the other helpers.
                 m_connectHandle = 0;
                 writeHandleDelegate(0);

@@ -30,7 +30,6 @@ namespace IOServerCSharpClassLibrary
 
         public int BrowserProjects(out csharpStruct_IOServerPropertyArray structIOServerPropertyArray)
         {
-            string a = "";
             byte[] bpointAndLength = new byte[300000];
             long handle = 0;
 
@@ -41,7 +40,6 @@ namespace IOServerCSharpClassLibrary
             GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
             int len = apiCppCall.KSIOCppCSharpBrowserProjects(handle, hList.AddrOfPinnedObject());
             hList.Free();
-            byte[] tt = new byte[len];
             // Only the first len bytes are used. They are taken as the system ANSI code page
             // (Encoding.Default) and converted to UTF-16 before being read as a string.
             string strAllGroupInfo = Encoding.Unicode.GetString(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len)).Split('\0')[0];
@@ -118,7 +116,6 @@ namespace IOServerCSharpClassLibrary
             GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
             int len = apiCppCall.KSIOCppCSharpBrowserChannels(handle, hList.AddrOfPinnedObject(), CallString);
             hList.Free();
-            byte[] tt = new byte[len];
             string strAllGroupInfo = Encoding.Unicode.GetString(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len)).Split('\0')[0];
 
             string[] group = strAllGroupInfo.Split('|');
@@ -181,7 +178,6 @@ namespace IOServerCSharpClassLibrary
             GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
             int len = apiCppCall.KSIOCppCSharpBrowserDevices(handle, hList.AddrOfPinnedObject(), LinkChannelName);
             hList.Free();
-            byte[] tt = new byte[len];
             string strAllGroupInfo = Encoding.Unicode.GetString(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len)).Split('\0')[0];
 
             string[] group = strAllGroupInfo.Split('|');
@@ -197,7 +193,7 @@ namespace IOServerCSharpClassLibrary
                 if (LinkChannelName.Trim().Length == 0)
                 {
                     BrowserDevicesAddChannelName(out structDevicePropertyArray, structDevicePropertyArray.number);
-                    return 0;
+                    return (int)eCSharpCallResult.成功;
                 }
             }
             else
@@ -290,7 +286,6 @@ namespace IOServerCSharpClassLibrary
             GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
             int len = apiCppCall.KSIOCppCSharpBrowseCollectTags(handle, hList.AddrOfPinnedObject(), DeviceName);
             hList.Free();
-            byte[] tt = new byte[len];
             string strAllGroupInfo = Encoding.Unicode.GetString(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len)).Split('\0')[0];
 
             string[] group = strAllGroupInfo.Split('|');
@@ -563,7 +558,6 @@ namespace IOServerCSharpClassLibrary
             GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
             int len = apiCppCall.KSIOCppCSharpGetTagAccessIDsByNames(handle, hList.AddrOfPinnedObject(), CallString, TagFullName.Length);
             hList.Free();
-            byte[] tt = new byte[len];
             string strAllGroupInfo = Encoding.Unicode.GetString(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len)).Split('\0')[0];
 
             // The reply is "id;id;...;". The empty piece after the final ';' is skipped. A
@@ -612,7 +606,6 @@ namespace IOServerCSharpClassLibrary
             GCHandle hList = GCHandle.Alloc(bpointAndLength, GCHandleType.Pinned);
             int len = apiCppCall.KSIOCppCSharpGetAllTagsNameAndID(handle, hList.AddrOfPinnedObject());
             hList.Free();
-            byte[] tt = new byte[len];
             string strGetLinks = Encoding.Unicode.GetString(Encoding.Convert(Encoding.Default, Encoding.Unicode, bpointAndLength, 0, len)).Split('\0')[0];
             // The reply looks like "id<fullname>id<fullname>...". For example
             // "12<Dev1.T1>13<Dev1.T2>" gives {"12":"Dev1.T1","13":"Dev1.T2"}, with string keys. A

@@ -99,13 +99,12 @@ namespace IOServerCSharpClassLibrary
                     {
                         pTagValueArray.TagValue.strTagValue = TagsArray.TagsArray[i].TagValue.dTagValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
                         //修正double转string的数据格式，无小数强制变成x.0
-                        String strJudge = "";
-                        strJudge = pTagValueArray.TagValue.strTagValue;
+                        String strJudge = pTagValueArray.TagValue.strTagValue;
 
                         // If the value has no '.', ".0" is appended. For example, 5.0 formats as
                         // "5" and is sent as "5.0", while 2.5 is sent unchanged.
-                        int num = strJudge.IndexOf(".");
-                        if (-1 == num)
+                        int nIndex = strJudge.IndexOf(".");
+                        if (-1 == nIndex)
                         {
                             strJudge += ".0";
                             pTagValueArray.TagValue.strTagValue = strJudge;
@@ -146,9 +145,7 @@ namespace IOServerCSharpClassLibrary
             if (handle < 1)
                 return -1;
 
-            int tagCnt = 0;
-
-            tagCnt = tagsID.Length;
+            int tagCnt = tagsID.Length;
 
             try
             {

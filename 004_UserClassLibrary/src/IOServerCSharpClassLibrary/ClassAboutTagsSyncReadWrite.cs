@@ -52,9 +52,7 @@ namespace IOServerCSharpClassLibrary
             if (handle < 1)
                 return -1;
 
-            int tagCnt = 0;
-
-            tagCnt = tagsID.Length;
+            int tagCnt = tagsID.Length;
 
             SyncReadDelegate = new callbackReadDelegate(ReadCallbackFuc);
             // A batch left from an earlier read that ran out of time is not taken for this one.

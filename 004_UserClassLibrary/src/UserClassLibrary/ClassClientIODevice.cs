@@ -38,7 +38,7 @@ namespace UserClassLibrary
         {
             // IOServerIsConnect itself calls writeHandle, so ioserverHandle is already refreshed
             // before it is read on the next line.
-            if (true == (csIOServerConnect.IOServerIsConnect() == 0))
+            if (csIOServerConnect.IOServerIsConnect() == 0)
             {
                 handle = ioserverHandle;
                 return;
