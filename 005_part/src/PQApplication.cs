@@ -186,7 +186,6 @@ public class PQApplication : MonoBehaviour
             if (unityWebRequest.isDone)
             {
                 m_bResource = unityWebRequest.downloadHandler.data;
-                System.Text.Encoding.Default.GetString(m_bResource);
 
                 m_bDownloaded = true;
             }

@@ -64,8 +64,8 @@ public class PQMessageCenter
     public void AddMsg(string strMsg)
     {
         // Malformed JSON throws here, and that message is not queued.
-        var gltfCon = JsonConvert.DeserializeObject<PQMsgObject>(strMsg);
-        m_Msgs.Enqueue(gltfCon);
+        var msgObject = JsonConvert.DeserializeObject<PQMsgObject>(strMsg);
+        m_Msgs.Enqueue(msgObject);
     }
 
 
@@ -76,13 +76,13 @@ public class PQMessageCenter
         {
             while( m_Msgs.Count != 0)
             {
-                var gltfCon = m_Msgs.Dequeue();
+                var msgObject = m_Msgs.Dequeue();
                 // 对位置的处理
-                if(gltfCon.positions != null)
+                if(msgObject.positions != null)
                 {
-                    for (int i = 0; i < gltfCon.positions.Count; i++)
+                    for (int i = 0; i < msgObject.positions.Count; i++)
                     {
-                        int nElemID = gltfCon.positions[i].elemID;
+                        int nElemID = msgObject.positions[i].elemID;
                         GameObject objFind;
                         // Lookups are cached per element ID, misses included. An ID not found is
                         // stored as null and never searched again, even after RootGameObj changes.
@@ -99,24 +99,24 @@ public class PQMessageCenter
                         // Unity's bool conversion is false for both null and destroyed objects.
                         if (objFind == true)
                         {
-                            float x = gltfCon.positions[i].translation[0];
-                            float y = gltfCon.positions[i].translation[1];
-                            float z = gltfCon.positions[i].translation[2];
+                            float x = msgObject.positions[i].translation[0];
+                            float y = msgObject.positions[i].translation[1];
+                            float z = msgObject.positions[i].translation[2];
                             // Position and rotation are local, that is, relative to the element's
                             // parent.
                             objFind.transform.localPosition = new Vector3(x, y, z);
-                            objFind.transform.localRotation = gltfCon.positions[i].rotation;
+                            objFind.transform.localRotation = msgObject.positions[i].rotation;
                                 
                         }
                     }
                 }
 
                 // 对颜色的处理
-                if (gltfCon.colors != null)
+                if (msgObject.colors != null)
                 {
-                    for (int i = 0; i < gltfCon.colors.Count; i++)
+                    for (int i = 0; i < msgObject.colors.Count; i++)
                     {
-                        int nElemID = gltfCon.colors[i].elemID;
+                        int nElemID = msgObject.colors[i].elemID;
                         GameObject objFind;
                         if (m_InvokeObjs.ContainsKey(nElemID))
                         {
@@ -135,7 +135,7 @@ public class PQMessageCenter
                             var materials = objFind.GetComponent<MeshRenderer>().materials;
                             foreach (var material in materials)
                             {
-                                material.color = gltfCon.colors[i].color;
+                                material.color = msgObject.colors[i].color;
                             }
                         }
                     }
